@@ -1,0 +1,15 @@
+using UnityEngine;
+using UnityEngine.UI;
+
+namespace CoreSystem
+{
+	/// <summary>
+	/// オブジェクト生成
+	/// </summary>
+	[DisallowMultipleComponent]
+	public class ListObjectCreator : MonoBehaviour
+	{
+
+
+	}
+}

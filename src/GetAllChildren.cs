@@ -1,0 +1,27 @@
+using System.Collections.Generic;
+using UnityEngine;
+public static class GetAllChildren {
+	public static List<GameObject> GetAll(this GameObject obj)
+	{
+		List<GameObject> allChildren = new List<GameObject>();
+		GetChildren (obj, ref allChildren);
+		return allChildren;
+	}
+
+	/// <summary>
+	/// オブジェクトの子を返します
+	/// </summary>
+	public static void GetChildren(GameObject obj, ref List<GameObject> allChildren)
+	{
+		var children = obj.GetComponentInChildren<Transform> ();
+		
+		// 末端だったら戻る
+		if (children.childCount == 0) {
+			return;
+		}
+		foreach (Transform ob in children) {
+			allChildren.Add (ob.gameObject);
+			GetChildren (ob.gameObject, ref allChildren);
+		}
+	}
+}

@@ -1,0 +1,101 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Xml.Serialization;
+using UnityEngine;
+
+namespace SkillConfig
+{
+  /// <summary>
+  /// Continuous heal like T009, with no tribe filter at all: every living unit is healed.
+  /// </summary>
+  [Serializable]
+  [SkillClassSetup]
+  public class Skill_T011 : SkillBase
+  {
+    public override void setInfo()
+    {
+      // ------------------------------
+      //ID
+      this.id = "T011";
+      //type, mode
+      this.type = SkillType.Passive;
+      this.mode = SkillMode.Skill;
+      //name
+      this.name = "平等治癒Ｈ";
+      //威力
+      this.power = 0;
+      //階層
+      this.hierarchy = SkillBase.Hierarchy;
+      //発動タイミング
+      this.timing = SkillTiming.継続;
+      //コメント
+      this.comment = "前線師団に平等治癒の支援回復を行う";
+      //回数
+      this.count = SkillBase.MAXCOUNT;
+      //flag
+      this.dominion = -1;
+      this.index = -1;
+    }
+
+    public override void LoadSet(object dat)
+    {
+
+      // Restores only power, count, dominion and index from saved data. Name, timing and comment
+      // always come from setInfo.
+      SkillBase obj = (SkillBase)dat;
+      this.power = obj.power;
+      this.count = obj.count;
+      this.dominion = obj.dominion;
+      this.index = obj.index;
+    }
+
+    public override string GetTypeName()
+    {
+      return this.GetType().FullName;
+    }
+
+    #region スキル独自の計算処理
+    public override List<string> execCalac()
+    {
+      List<string> ret = new List<string>();
+      if (this.execActive == true)
+      {
+        this.divFrom.battle.trick.SetAbility(divFrom);
+        GetBattleCalcObj();
+        if (
+            (this.trickDiv > -1)
+            && (this.trickDiv < this.divFrom.battle.trickAbility.Count)
+            )
+        {
+          for (int i = 0; i < this.divFrom.divs.Length; i++)
+          {
+            // The only filter here is being alive.
+            if (
+                (this.divFrom.CheckAlive(i) == true)
+                )
+            {
+              // SkillExec20C runs once per living unit, all with the same strength.
+              this.btlCalc.SkillExec20C(
+                this.divFrom.unit[i],
+                this.divFrom,
+                this.unitFrom,
+                this.timing,
+                this.id,
+                this.divFrom.battle.trickAbility[this.trickDiv].wis,
+                this.divFrom.battle.trickAbility[this.trickDiv].hp,
+                false,
+                power + (int)(this.divFrom.battle.trick.assist[this.trickDiv].WIS_T)
+                );
+            }
+          }
+        }
+        // Reset after the active run, whether or not any unit was healed.
+        this.trickDiv = -1;
+      }
+      return ret;
+    }
+    #endregion
+
+  }
+}

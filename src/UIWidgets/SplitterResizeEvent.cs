@@ -1,0 +1,11 @@
+using UnityEngine.Events;
+
+namespace UIWidgets
+{
+    /// <summary>
+    /// SplitterResize event.
+    /// </summary>
+    public class SplitterResizeEvent : UnityEvent<Splitter>
+    {
+    }
+}
