@@ -20,7 +20,7 @@ public class AvgEventUser : coreEventClassBase {
 	/// option strings, event type) before dispatching. The handlers read these fields, so a handler
 	/// called any other way sees the values left from the previous call.
 	/// </summary>
-	public override int callFunction(string name, object[] arg, object[] option){
+	public override int callFunction(string name, object[] arg, object[] option = null){
 		//アクセス用のデータを取得
 		m_cuts = (avgViewControlRoot)arg[0];
 		m_stage = (avgViewControlData)arg[1];

@@ -765,7 +765,7 @@ public class BinaryLoad
         return LoadSprite(path, 0.5f, 0.5f, LoadType.Auto, 100f);
     }
 
-    public static Sprite LoadSprite(string path, float pw, float ph, LoadType md)
+    public static Sprite LoadSprite(string path, float pw, float ph, LoadType md = LoadType.Auto)
     {
         return LoadSprite(path, pw, ph, LoadType.Auto, 1);
     }

@@ -7,7 +7,6 @@ using System;
 using System.Reflection;
 
 using CoreSystem;
-using Welvinia.Base;
 using AvgSystem;
 
 

@@ -5,7 +5,6 @@ using CoreSystem;
 using UnityEngine.EventSystems;
 using System;
 
-using CoreSystem.UI.Dialogs;
 
 // コントロールのベースクラス UGUI用
 [RequireComponent(typeof(Canvas))]
@@ -155,7 +154,7 @@ public abstract class ControlBase : ComponentsBase {
 	}
 
 	//警告のみok
-	public void DialogFunction(string chk,object obj,Action<object> ac,ControlBase cb)
+	public void DialogFunction(string chk,object obj,Action<object> ac,ControlBase cb = null)
 	{
 		// Empty chk means no warning: the action runs and cb is reopened, while a non-empty chk
 		// only shows a Check dialog.

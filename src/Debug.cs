@@ -89,6 +89,8 @@ public static class Debug
         }
     }
 
+    public static bool isDebugBuild { get { return UnityEngine.Debug.isDebugBuild; } }
+
     /// <summary>
     /// isDebugBuild is also true in the editor.
     /// </summary>

@@ -1,4 +1,3 @@
-using AvgHelper;
 using AvgSystem;
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,3 @@
-using AvgHelper;
 using UnityEngine;
 using UnityEngine.UI;
 

@@ -1,4 +1,3 @@
-using HTMLUI;
 using UnityEngine;
 using UnityEngine.UI;
 

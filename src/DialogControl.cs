@@ -190,7 +190,7 @@ public class DialogControl : ControlBase {
 	/// <param name="c">コールバック</param>
 	/// <param name="o">表示時間。callbackの再生/終了を管理できなくなる</param>
 	//=========================================================================== 
-    public void QueueDialog (string t, UnityAction<bool> c, float o) {
+    public void QueueDialog (string t, UnityAction<bool> c, float o = 0f) {
         // An Info entry stays o seconds after its callback before hiding. With o at 0 it hides
         // right after the callback.
         isDialog = true;

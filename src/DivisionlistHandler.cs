@@ -4,7 +4,6 @@ using UnityEngine.EventSystems;
 using System.Collections.Generic;
 
 using DataSet;
-using CoreModalControl = CoreSystem.coreModalControl;
 using CoreSystem;
 
 /// <summary>

@@ -2,9 +2,7 @@ using System.Collections.Generic;
 using System.Linq;
 using UnityEngine;
 using CoreSystem;
-using CoreModal;
 using RootManagers;
-using UIs;
 
 /// <summary>
 /// Battle event screen: plays the chosen map's music on open, shows its background and info, and
@@ -186,12 +184,12 @@ public class EventBattleControl : ControlBaseT<EventBattleView>
 
 	public void OnSetSelect(CoreSystem.coreButtonEventData e)
 	{
-		CoreModal.CoreModalControl.Instance.activeModal("MapSelector");
+		CoreModalControl.Instance.activeModal("MapSelector");
 	}
 
 	public void OnViewInfo(CoreSystem.coreButtonEventData e)
 	{
-		CoreModal.CoreModalControl.Instance.activeModal("InfoSub");
+		CoreModalControl.Instance.activeModal("InfoSub");
 	}
 
 	public void OnEasyWinDone(CoreSystem.coreButtonEventData e)

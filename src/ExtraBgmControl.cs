@@ -291,12 +291,12 @@ public class ExtraBgmControl : ControlBase
 
 	public override void OnAddModal()
 	{
-		CoreModal.CoreModalControl.Instance.activeModal(base.gameObject);
+		CoreModalControl.Instance.activeModal(base.gameObject);
 	}
 
 	public override void OnRightClick()
 	{
-		CoreModal.CoreModalControl.ExecuteEventClick("ExtraMainPrefab/Pages/Toggle4");
+		CoreModalControl.ExecuteEventClick("ExtraMainPrefab/Pages/Toggle4");
 	}
 
 }

@@ -4,7 +4,6 @@ using DG.Tweening;
 using CoreSystem;
 using System.Collections;
 using System.Collections.Generic;
-using Advs;
 
 /// <summary>
 /// Illustration gallery: 36 cells per page, completion percentage, and the viewer for unlocked
@@ -163,11 +162,11 @@ public class ExtraCgControl : ControlBase
 		// The viewer opens only when at least one image of the entry has been seen.
 		if (list.Count != 0)
 		{
-			GameObject modal = CoreModal.CoreModalControl.Instance.GetModal("ViewCanvas");
+			GameObject modal = CoreModalControl.Instance.GetModal("ViewCanvas");
 			if (modal != null)
 			{
 				modal.GetComponent<ImageViewerControl>().Set(list.ToArray());
-				CoreModal.CoreModalControl.Instance.activeModal(modal);
+				CoreModalControl.Instance.activeModal(modal);
 			}
 		}
 	}
@@ -224,12 +223,12 @@ public class ExtraCgControl : ControlBase
 
 	public override void OnAddModal()
 	{
-		CoreModal.CoreModalControl.Instance.activeModal(base.gameObject);
+		CoreModalControl.Instance.activeModal(base.gameObject);
 	}
 
 	public override void OnRightClick()
 	{
-		CoreModal.CoreModalControl.ExecuteEventClick("ExtraMainPrefab/Pages/Toggle4");
+		CoreModalControl.ExecuteEventClick("ExtraMainPrefab/Pages/Toggle4");
 	}
 
 }

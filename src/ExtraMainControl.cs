@@ -43,7 +43,7 @@ public class ExtraMainControl : ComponentsBase
 	{
 		// The scene loads from the modal controller's restore callback, after the modal state is
 		// restored.
-		CoreModal.CoreModalControl.Instance.restorModalEvent(delegate
+		CoreModalControl.Instance.restorModalEvent(delegate
 		{
 			SceneManager.LoadScene(s);
 		});
@@ -52,7 +52,7 @@ public class ExtraMainControl : ComponentsBase
 	public void OnReturnTitle(CoreSystem.coreButtonEventData ev)
 	{
 		AvgSystem.AvgDataControl.sceneRecollectionMode = false;
-		CoreModal.CoreModalControl.Instance.restorModalEvent(delegate
+		CoreModalControl.Instance.restorModalEvent(delegate
 		{
 			RootManager.OnReturnTitle();
 		});

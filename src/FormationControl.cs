@@ -1,6 +1,4 @@
 using UnityEngine;
-using PositionSide = CoreSystem.coreSelector.PositionSide;
-using UnitListDatas = CoreSystem.coreListInformation.ListDatas;
 using DataSet;
 
 public class FormationControl : ControlBaseT<FormationView>

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.SceneManagement;
 using CoreSystem;
 using System;
-using CoreModal;
 using RootManagers;
 using System.IO;
 using LitJson;

@@ -497,7 +497,7 @@ public class MapSelectorControl : ControlBaseT<MapSelectorView>
 
                     }
                 },
-                DialogControl.Mode.YesNo, true
+                DialogControl.Mode.YesNo, true, this
                 );
         }
         else

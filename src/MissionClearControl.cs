@@ -254,7 +254,7 @@ public class MissionClearControl : ControlBaseT<MissionClearView>
 		// ターン評価計算
 		string rank = HDDataSetDef.STRMISSIONRANK[MR.EvaluateTurn] + HDDataSetDef.STRMISSIONRANKPLUS[MR.AddKilling] + HDDataSetDef.STRMISSIONRANKPLUS[MR.AddField];
 		// 入手倍率得点計算
-		double rate = MR.ScoreRate;
+		Double rate = MR.ScoreRate;
 		string rank2 = HDDataSetDef.STRMISSIONRANK[MR.EvaluateScoreRate];
 
 		// A skipped win forces rank G with rate 0. The rewards, specials and stones below all

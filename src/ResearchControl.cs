@@ -1,7 +1,6 @@
 using System.Collections.Generic;
 using CoreSystem;
 using DataSet;
-using UIStateMachine.States;
 using UnityEngine;
 using UnityEngine.UI;
 

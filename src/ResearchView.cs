@@ -1,5 +1,4 @@
 using System.Collections;
-using UIStateMachine.States;
 using UnityEngine;
 using DG.Tweening;
 

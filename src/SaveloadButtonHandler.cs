@@ -1,7 +1,6 @@
 using UnityEngine;
 using UnityEngine.Events;
 using CoreSystem;
-using ExpansionMethod;
 using UnityEngine.UI;
 using TMPro;
 using UnityEngine.EventSystems;

@@ -3,7 +3,6 @@ using System.Collections;
 using UnityEngine.EventSystems;
 using DG.Tweening;
 using UnityEngine.UI;
-using CoreData;
 using RootManagers;
 
 public class SplashSceneControl : ControlBase {

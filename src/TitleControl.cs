@@ -2,7 +2,6 @@ using UnityEngine;
 using CoreSystem;
 using UIMod.Unity.Extensions;
 using UIMod.Components;
-using GameData;
 
 /// <summary>
 /// Title screen controller: drives the view's animation cues and moves on to game start, load,
@@ -203,6 +202,7 @@ public class TitleControl : ControlBaseT<TitleView>
 
         // This fills in the version text and starts the title music.
         m_ViewBase.SetInitialize(null);
+        this.RequireComponent<TitleController>().UpdateView();
         CoreModalControl.Instance.activeModal(this.gameObject);
     }
 

@@ -5,7 +5,6 @@ using CoreSystem;
 using System;
 using DG.Tweening;
 using UIMod.Unity.Extensions;
-using UIMod.Functions;
 
 /// <summary>
 /// Title screen view: fades, camera move, bloom, logo and panel tweens, plus version text.

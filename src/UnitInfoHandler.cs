@@ -243,7 +243,7 @@ public class UnitInfoHandler : ComponentsBase, IShowInfo
     /// A null unit hides every panel and returns early. The ua argument is not read here, and the
     /// unit is cached in _data so the parameterless overloads can redraw after a page switch.
     /// </summary>
-    public void DrawData(DataSet.UnitData u, DataSet.UnitData[] ua)
+    public void DrawData(DataSet.UnitData u, DataSet.UnitData[] ua = null)
     {
         _data = u;
         if (u == null)

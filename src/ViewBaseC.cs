@@ -1,6 +1,5 @@
 using UnityEngine;
 using UnityEngine.Events;
-using Spine;
 using System.Collections;
 using System.Collections.Generic;
 using Object = UnityEngine.Object;

@@ -7,11 +7,12 @@ using System.Reflection;
 //コアイベントのフックベース
 public abstract class coreEventClassBase{
 
-	public abstract int callFunction(string name,object[] arg,object[] option);
+	public abstract int callFunction(string name,object[] arg,object[] option = null);
 
 	public enum EventType
 	{
 		Pre,
+		Start = Pre,	// AvgEventUser's name for Pre: the cut's pre-event, run as the cut starts
 		Post,
 		Select,
 		Init,

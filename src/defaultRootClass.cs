@@ -1,7 +1,6 @@
 using UnityEngine;
 using RootManagers;
 using AvgSystem;
-using CoreModalControl = CoreSystem.coreModalControl;
 
 /// <summary>
 /// GameStarter

@@ -1,6 +1,7 @@
 using System.Collections;
 using UnityEngine;
 using CoreSystem;
+using RootManagers;
 using UnityEngine.UI;
 using DG.Tweening;
 

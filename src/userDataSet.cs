@@ -5,7 +5,7 @@ using System.Collections.Generic;
 using System.Linq;
 using System.Runtime.Serialization;
 
-using InformationCutinControl;
+using static InformationCutinControl;
 
 using SkillConfig;
 using DataSet;

@@ -6,8 +6,6 @@ using System.IO;
 using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
-using CoreSystem.Editor;
-using Extensions;
 using CoreSystem;
 
 namespace AvgSystem
@@ -912,18 +910,18 @@ namespace AvgSystem
 			// With motion actions off, tweens are stopped with stopTweenNext; with them on, with
 			// stopTween.
 			if (!options.MoveActionEnable) {
-				foreach (BgSprite item in BackStage.bgSprites) {
+				foreach (AvgMoveHandler item in BackStage.bgSprites) {
 					item.stopTweenNext();
 				}
-				foreach (SpSprite item in CharsStage.Sprites) {
+				foreach (AvgMoveHandler item in CharsStage.Sprites) {
 					item.stopTweenNext();
 				}
 				MainCamera.moveControl.stopTweenNext();
 			} else {
-				foreach (BgSprite item in BackStage.bgSprites) {
+				foreach (AvgMoveHandler item in BackStage.bgSprites) {
 					item.stopTween();
 				}
-				foreach (SpSprite item in CharsStage.Sprites) {
+				foreach (AvgMoveHandler item in CharsStage.Sprites) {
 					item.stopTween();
 				}
 				MainCamera.moveControl.stopTween();

@@ -49,7 +49,9 @@ namespace AvgSystem
             easeOutElastic,
             easeInOutElastic,
             shake,
-            punch
+            punch,
+            // Fallback for a move name AvgTxtDecoder cannot parse; AvgXmlDecoder falls back to easeOutQuad too.
+            default_blend = easeOutQuad
 
         };
         public enum loopString
@@ -166,7 +168,8 @@ namespace AvgSystem
             {
                 if (names[i].Equals(p))
                 {
-                    return i;
+                    // The value, not the position: the default_blend alias sits among the names.
+                    return (int)System.Enum.Parse(typeof(typeString), names[i]);
                 }
             }
             return -1;

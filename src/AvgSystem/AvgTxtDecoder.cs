@@ -7,7 +7,6 @@ using System.Runtime.Serialization.Formatters.Binary;
 
 using UnityEngine;
 using UnityEngine.Events;
-using UnityEngine.Networking;
 using DG.Tweening;
 using TMPro;
 

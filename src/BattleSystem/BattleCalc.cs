@@ -2941,7 +2941,7 @@ namespace BattleSystem
                     This.enemysIcon.Add(string.Empty);
                 }
             }
-            List<float> hps = battleDivision[0].GetDivsWisHPTotalHPMax();
+            List<Float> hps = battleDivision[0].GetDivsWisHPTotalHPMax();
             This.hp.Add((int)hps[1]); This.hp.Add((int)hps[2]);
             This.veteran = battleDivision[1].HPMAXALL - battleDivision[1].HPALL;
             This.damage = battleDivision[0].HPMAXALL - battleDivision[0].HPALL;
@@ -4361,7 +4361,7 @@ namespace BattleSystem
             }
             else if (AilRate > 0 && ailmentPower > 0)
             {
-                Double spd = (unitFrom.SPD - unitTo.SPD) >= 0 ? (float)(unitFrom.SPD - unitTo.SPD) : 0;
+                double spd = (unitFrom.SPD - unitTo.SPD) >= 0 ? (float)(unitFrom.SPD - unitTo.SPD) : 0;
                 float divine = GetAilmentDivine(unitFrom.divine, unitTo.divine);
                 int spGuard = (unitTo.skills.skills.GetSkillNameActiveCount("異常耐性") * 10) + (unitTo.tribe.NTCountStr("超") * 15) + (divTo.GetActiveSkills("絶対治療") * 10);
                 int levGuard = System.Math.Min(HDDataSetDef.MAXH016, System.Math.Max(HDDataSetDef.MINH016, unitTo.level - unitFrom.level));
@@ -4599,7 +4599,7 @@ namespace BattleSystem
                 // attacker, halved for the listed attacker traits.
                 if (unitTo[i].battle.CalcI013 > 0 && (Double)(float)(divTo.barrier + unitTo[i].HP) - attackDmg <= 0.0f)
                 {
-                    dcdmg[unitTo[i].location] = unitTo[i].BTL_DestructDamage(unitFrom, false);
+                    dcdmg[unitTo[i].location] = (double)unitTo[i].BTL_DestructDamage(unitFrom, false);
                     if (unitFrom.battle.CheckAttackSkill[1] || unitFrom.battle.CheckAttackSkill[2] || unitFrom.skills.skills.GetSkillNameActiveCount("神魔体躯") > 0 || unitFrom.tribe.NTCompareStr(new string[]{"炎","超"}))
                     {
                         dcdmg[unitTo[i].location] /= 2d;

@@ -1,5 +1,6 @@
 using BattleSystem;
 using CoreSystem;
+using DataSet;
 using System;
 using System.Collections.Generic;
 using UnityEngine;

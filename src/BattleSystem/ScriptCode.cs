@@ -1,7 +1,5 @@
 using UnityEngine;
 using UnityEngine.UI;
-using Common.DataJson;
-using DATASET = DataSet.HDDataSetDef;
 using BattleSystem;
 
 namespace BattleSystem

@@ -4,11 +4,7 @@ using System.Collections.Generic;
 using UnityEngine;
 using UnityEngine.UI;
 using CoreSystem;
-using Common.Extensions;
-using Common.DataJson;
-using Common.Protocols;
 using DG.Tweening;
-using DATASET = DataSet.HDDataSetDef;
 using BattleSystem;
 
 namespace BattleSystem

@@ -1,5 +1,4 @@
 using UnityEngine;
-using DATASET = DataSet.HDDataSetDef;
 using CoreSystem;
 
 namespace BattleSystem

@@ -257,7 +257,7 @@ namespace BattleSystem
         }
 
         //ステータスの変動(戦闘演出)
-        public void Anims(List<int> s/*戦闘後の数値*/, List<int> d/*分配 ダメージ*/, int b/*受けるダメージ*/)
+        public void Anims(List<int> s/*戦闘後の数値*/, List<int> d/*分配 ダメージ*/ = null, int b/*受けるダメージ*/ = 0)
         {
 
             DOTween.To(() => POW, (n) => POW = n, s[2], BV.SetMove(1)).SetEase(Ease.OutExpo);

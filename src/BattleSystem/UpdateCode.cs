@@ -1,5 +1,4 @@
 using UnityEngine;
-using DarkTonic.MasterAudio;
 using System.Collections.Generic;
 using System;
 using System.Linq;

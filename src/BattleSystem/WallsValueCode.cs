@@ -1,5 +1,4 @@
 using UnityEngine;
-using DarkTonic.MasterAudio;
 using System.Collections.Generic;
 using System;
 using TMPro;
@@ -25,6 +24,9 @@ namespace BattleSystem{
 			value = new List<int>();
 		}
 
+		// The tag this code is written under; BarrierValueCode writes the same layout under its own.
+		protected virtual string Tag { get { return "walls"; } }
+
 		public void View() {
 		}
 
@@ -33,7 +35,7 @@ namespace BattleSystem{
 		//------------------------------------------------------------------------------------
 		public string Encode() {
 			_options.Clear();
-			_options.Add("walls");
+			_options.Add(Tag);
 			_options.Add(string.Format("powered={0}",this.powered));
 			// value needs at least two entries. Only the first two are written, e.g. [300, 500]
 			// gives "value=300/500".

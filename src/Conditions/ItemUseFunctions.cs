@@ -194,7 +194,7 @@ namespace Conditions
 					num += price;
 					num2 += get;
 					GameDatas.Instance.userData.forceData.resource[2].now -= price;
-					int[] array = GameDatas.Instance.userData.forceData.medals;
+					List<int> array = GameDatas.Instance.userData.forceData.medals;
 					array[0] += get;
 				}
 			}
@@ -293,7 +293,7 @@ namespace Conditions
 			int num = 0;
 			for (int i = 0; i < c; i++)
 			{
-				int[] array = GameDatas.Instance.userData.forceData.medals;
+				List<int> array = GameDatas.Instance.userData.forceData.medals;
 				array[m] += val;
 				num += val;
 			}

@@ -418,7 +418,7 @@ namespace CoreSystem
 
 
         //Soundオーディオを再生する
-        public void PlaySound(string n, string fn, float dl)
+        public void PlaySound(string n, string fn, float dl = 0.0f)
         {
             PlaySound(n, fn, dl, this.modes);
         }
@@ -509,7 +509,7 @@ namespace CoreSystem
         {
             PlaySystem(n, fn, dl, this.modes);
         }
-        public void PlaySystem(string n, AudioClip cp, float dl)
+        public void PlaySystem(string n, AudioClip cp, float dl = 0.0f)
         {
             PlaySystem(n, cp, dl, this.modes);
         }
@@ -660,6 +660,9 @@ namespace CoreSystem
                 masterVolume = ms;
                 Volume = 1.0f;
             }
+
+            // Plays at once and looped in the BGM load mode, as PlayBgm does.
+            public void Play(string fn) { Play(fn, 0.0f, true, false, parent.bgmmodes); }
 
             //ロールバック対策　ボイス再生
             public void  Play(string fn, float dl, bool lp, bool nx,  BinaryLoad.LoadType md)

@@ -33,7 +33,7 @@ namespace DataSet
         /// <summary>
         /// Null reads become the default skill list, which is then stored.
         /// </summary>
-        [SerializeField] List<SkillData> _shipSkill; public List<SkillData> shipSkill { get { return _shipSkill = _shipSkill != null ? _shipSkill : HDDataSetDef.SetInitialize(HDDataSetDef.BATTLESHIPDATA_SHIPSKILL); } set { _shipSkill = value; } }
+        [SerializeField] List<SkillData> _shipSkill; public List<SkillData> shipSkill { get { return _shipSkill = _shipSkill != null ? _shipSkill : HDDataSetDef.SetInitialize<SkillData>(HDDataSetDef.BATTLESHIPDATA_SHIPSKILL); } set { _shipSkill = value; } }
         public BattleShipData()
         {
             _unitDatas = new UnitDataSet();
@@ -47,7 +47,7 @@ namespace DataSet
             _cost = HDDataSetDef.MINCOST;
             _status = new AbilityData();
             _hp = new HPMP();
-            _shipSkill = HDDataSetDef.SetInitialize(HDDataSetDef.BATTLESHIPDATA_SHIPSKILL);
+            _shipSkill = HDDataSetDef.SetInitialize<SkillData>(HDDataSetDef.BATTLESHIPDATA_SHIPSKILL);
         }
         public BattleShipData(BattleShipData dat)
         {

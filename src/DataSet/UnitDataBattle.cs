@@ -1,5 +1,4 @@
 namespace DataSet{
-    using HDHelperLibrary;
 
     [System.Serializable]
     public class UnitDataBattle{

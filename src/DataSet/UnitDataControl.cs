@@ -47,7 +47,7 @@ namespace DataSet
         {
             get
             {
-                double n = (double)gamedata.turn;
+                Double n = (double)gamedata.turn;
                 // Base (Diff + 1) * 10 plus sqrt(turn) * Diff truncated to int. With Diff 2 on
                 // turn 16: 30 + 8 = 38.
                 return (Diff + 1) * 10 + (int)(n.Sqrt * Diff);
@@ -203,7 +203,7 @@ namespace DataSet
         {
             foreach (UnitData ud in player)
             {
-                ud.SetBaseSkill(ud.unitDatas);
+                ud.SetBaseSkill(ud.unitDatas, 0);
             }
             foreach (UnitData ud in enemy)
             {

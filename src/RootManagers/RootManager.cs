@@ -810,7 +810,7 @@ namespace RootManagers
         /// arg order is fixed by the callers: save set, node, event type, option text, previous
         /// result.
         /// </summary>
-        public override int callFunction(string name, object[] arg, object[] option)
+        public override int callFunction(string name, object[] arg, object[] option = null)
         {
             m_savenode = (RootManagerSaveSet)arg[0];
             m_node = (RootManagerDataNode)arg[1];

@@ -124,7 +124,7 @@ namespace SkillConfig
                         dat.mode = (SkillBase.SkillMode)args[4];
                         // Only the five-argument form recomputes hierarchy, because mode has just
                         // changed and Sort orders by hierarchy.
-                        dat.hierarchy = dat.Hierarchy;
+                        dat.hierarchy = dat.GetHierarchy();
                         skill.Add(dat);
                         break;
                     default:

@@ -1,6 +1,6 @@
 using UIMod.Unity.Components;
 using UIWidgets;
-using UIMod.Unity.ModAssets;
+using static UIMod.Unity.ModAssets;
 
 namespace UIMod.Components
 {

@@ -1,7 +1,7 @@
 using System.Collections.Generic;
 using UIMod.Extensions;
 using UIMod.Game;
-using UIMod.Unity.ModAssets;
+using static UIMod.Unity.ModAssets;
 using UIWidgets;
 using UIWidgets.Pool;
 using UnityEngine.Events;

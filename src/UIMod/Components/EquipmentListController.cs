@@ -4,7 +4,7 @@ using UIMod.Extensions;
 using UIMod.Unity.Components;
 using UIMod.Unity.DataObjects;
 using UIMod.Unity.Extensions;
-using UIMod.Unity.ModAssets;
+using static UIMod.Unity.ModAssets;
 using UIMod.Unity.Widgets;
 using UIWidgets;
 using UIWidgets.Pool;

@@ -28,7 +28,7 @@ namespace UIMod.Components
             // modes, so tooltip is never touched while null.
             if (Mode == ControllerMode.Equipment)
             {
-                tooltip = Utilities.Instantiate<ItemSkillsTooltip>(ModAssets.Refs.ItemSkillsTooltip, RootController.GameBaseController.transform, false);
+                tooltip = UIWidgets.Utilities.Instantiate<ItemSkillsTooltip>(ModAssets.Refs.ItemSkillsTooltip, RootController.GameBaseController.transform, false);
                 tooltip.SetAnchoredRect(TooltipRect);
             }
         }

@@ -57,7 +57,7 @@ namespace UIMod.Components
         {
             base.InitOnce();
 
-            HireCostTooltip = Utilities.Instantiate<HireCostTooltip>(ModAssets.Refs.HireCostTooltip, transform, false);
+            HireCostTooltip = UIWidgets.Utilities.Instantiate<HireCostTooltip>(ModAssets.Refs.HireCostTooltip, transform, false);
         }
 
         /// <summary>

@@ -223,7 +223,7 @@ public static class DivisionDataExtensions
                 }
                 else if (list[i].trick[0].id is "T038")
                 {
-                    power = list[i].BTL_CalcTrickSkillPower(HDDataSetDef.STRT038);
+                    power = list[i].BTL_CalcTrickSkillPower(HDDataSetDef.STRT038, 1);
                 }
                 else
                 {

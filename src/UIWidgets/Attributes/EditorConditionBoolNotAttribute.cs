@@ -18,7 +18,7 @@ namespace UIWidgets.Attributes {
 		/// </summary>
 		public string Field {
 			get {
-				return field;
+				return this.field;
 			}
 		}
 

@@ -13,7 +13,7 @@ namespace UIWidgets.Attributes {
 
 		public string Field {
 			get {
-				return field;
+				return this.field;
 			}
 		}
 

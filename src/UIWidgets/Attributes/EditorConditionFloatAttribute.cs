@@ -14,7 +14,7 @@ namespace UIWidgets.Attributes {
 
 		public string Field {
 			get {
-				return field;
+				return this.field;
 			}
 		}
 

@@ -1,0 +1,11 @@
+namespace AvgSystem
+{
+	/// <summary>
+	/// Which spotlight AvgBackStageHandler.SetSpotlight sets: SpotlightL or SpotlightR.
+	/// </summary>
+	public enum SpotSide
+	{
+		Left,
+		Right
+	}
+}
