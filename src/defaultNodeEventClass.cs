@@ -2,10 +2,10 @@ using RootManagers;
 using DataSet;
 
 /// <summary>
-/// NodeEvent: the node functions that node options name ("function@args"), called by RootManager
-/// when a node is entered (Pre), left (Post) or resumed (Init), and OnEndNode, called at the end
-/// of every node. Each returns what RootManager reads: 0 goes on, 1 skips the screen, 2 ends the
-/// node, 3 restarts at a position set beforehand.
+/// NodeEvent: the node functions that node options name ("function@args"), and OnEndNode, called at
+/// the end of every node. RootManager calls a node's functions when it is entered (Pre), left
+/// (Post) or resumed (Init), so each acts at one of them. Each returns what RootManager reads: 0
+/// goes on, 1 skips the screen, 2 ends the node, 3 restarts at a position set beforehand.
 /// </summary>
 public class defaultNodeEventClass : RootManagerEvent {
 	/// <summary>
@@ -26,6 +26,7 @@ public class defaultNodeEventClass : RootManagerEvent {
 	/// Replays the scene chosen in the extras: the story starts on AlbumSceneFlag's file.
 	/// </summary>
 	public int SetAlbumScene() {
+		if (m_type != EventType.Pre) return 0;
 		AvgSystem.avgDataControlUser a = GameDatas.Instance.avgDataUser;
 		a.filename = AlbumSceneFlag;
 		a.jumplabel = string.Empty;
@@ -38,6 +39,7 @@ public class defaultNodeEventClass : RootManagerEvent {
 	/// End of a turn: income, upkeep, the divisions' force, the enemy's moves and the clock.
 	/// </summary>
 	public int OnTurnEnd() {
+		if (m_type != EventType.Pre) return 0;
 		userDataSet u = _userData;
 		u.forceData.TurnEnd();
 		u.UnitData.TurnEnd();
@@ -55,6 +57,7 @@ public class defaultNodeEventClass : RootManagerEvent {
 	/// After a battle on a base: a won battle takes the base.
 	/// </summary>
 	public int OnOccupation() {
+		if (m_type != EventType.Pre) return 0;
 		GameData g = _userData.gameData;
 		if (g.battleSettingData.Count > 0 && IsWin(g.battleSettingData[0].result[0])) {
 			_userData.fieldMap.SetPlayerToEnamyBase(g.battleSettingData[0]);
@@ -66,7 +69,7 @@ public class defaultNodeEventClass : RootManagerEvent {
 	/// End of the battle result: a won event battle leaves by the exit the option names.
 	/// </summary>
 	public int OnEventBattleResult() {
-		if (EventBattleRes) {
+		if (m_type == EventType.Post && EventBattleRes) {
 			EventBattleRes = false;
 			return SetGoNode(m_option[0]);
 		}

@@ -140,6 +140,7 @@ namespace AvgSystem
 			v.GetType().GetMethod(name).Invoke( v, new object[] { option } );
 		}
 
+		[System.Serializable]
 		public class IndexList
 		{
 			public string[] tag;						// ラベル以下の文字列

@@ -105,6 +105,7 @@ namespace AvgSystem
 			return v;
 		}
 
+		[System.Serializable]
 		public class CALLSTACKS
 		{
 			public string file;

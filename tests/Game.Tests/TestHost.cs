@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.IO;
 using Xunit;
 
@@ -23,6 +24,31 @@ namespace Game.Tests
                 }
                 throw new DirectoryNotFoundException("Assets");
             }
+        }
+
+        /// <summary>
+        /// Runs README's start command with the given commands on standard input and returns what it printed.
+        /// The saves go to a scratch folder (the game keeps them under the user's application data).
+        /// </summary>
+        public static string RunPlayer(string input, string configHome = null, params string[] args)
+        {
+            var psi = new ProcessStartInfo("dotnet")
+            {
+                WorkingDirectory = Path.GetDirectoryName(Assets),
+                RedirectStandardInput = true,
+                RedirectStandardOutput = true,
+                RedirectStandardError = true,
+            };
+            psi.ArgumentList.Add(Path.Combine(AppContext.BaseDirectory, "Player.dll"));
+            foreach (var a in args) psi.ArgumentList.Add(a);
+            psi.Environment["XDG_CONFIG_HOME"] = configHome ?? NewScratch();
+            using var p = Process.Start(psi);
+            var err = p.StandardError.ReadToEndAsync();
+            p.StandardInput.Write(input);
+            p.StandardInput.Close();
+            var output = p.StandardOutput.ReadToEnd();
+            if (!p.WaitForExit(300000)) { p.Kill(); throw new TimeoutException(output); }
+            return output + err.Result;
         }
 
         public static string NewScratch()
