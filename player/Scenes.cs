@@ -1,6 +1,7 @@
 // The start's scene table: for each scene that the code loads by name, the objects and root components
 // that scene holds, as the scene files would. Prefabs that the code loads by name are here too.
-using System;
+// Scenes.<Area>.cs hold each area's scenes.
+using System.Reflection;
 using CoreSystem;
 using RootManagers;
 using UnityEngine;
@@ -8,7 +9,7 @@ using UnityEngine.Audio;
 
 namespace Player
 {
-    public static class Scenes
+    public static partial class Scenes
     {
         /// <summary>The modal scenes that every menu scene's CoreModalControl loads beside it.</summary>
         static readonly string[] Modals = { "SaveLoad", "OptionScene" };
@@ -17,41 +18,24 @@ namespace Player
         {
             Engine.RegisterScene("RootManagerStart", () => Hub(1));
             Engine.RegisterScene("RootManagerEnd", () => Hub(2));
-            Engine.RegisterScene("TitleScene", () =>
-            {
-                Core();
-                Engine.CreateObject("Title", typeof(TitleControl), typeof(TitleView));
-            });
-            Engine.RegisterScene("SetupScene", () =>
-            {
-                Core();
-                Engine.CreateObject("Setup", typeof(SetupControl), typeof(SetupView));
-            });
-            Engine.RegisterScene("avgViews", () =>
-            {
-                Core();
-                Engine.CreateObject("avgPrefab", typeof(AvgSystem.AvgDataControl));
-            });
-            Engine.RegisterScene("MainScene", () =>
-            {
-                Core();
-                Engine.CreateObject("Main", typeof(MainControl), typeof(MainView));
-                Engine.CreateObject("Mission", typeof(MissionControl), typeof(MissionView));
-            });
-            Engine.RegisterScene("SaveLoad", () => Engine.CreateObject("SaveLoad", typeof(SaveLoadControl), typeof(SaveLoadView)));
-            Engine.RegisterScene("OptionScene", () =>
-            {
-                Engine.CreateObject("OptionScene", typeof(OptionControl));
-                Engine.CreateObject("OptionSystem", typeof(OptionSystemControl));
-                Engine.CreateObject("OptionAdv", typeof(OptionAdvControl));
-                Engine.CreateObject("OptionBattle", typeof(OptionBattle2Control));
-                Engine.CreateObject("OptionAudio", typeof(OptionVolumeControl), typeof(OptionTestPlay));
-            });
-
-            Engine.RegisterPrefab("DefaultDialogPrefab", go => go.AddComponent<DialogControl>());
-            Engine.RegisterPrefab("DefaultHelpPrefab", go => go.AddComponent<HelpControl>());
-            Engine.RegisterPrefab("DebugCanvasScenePrefab", go => go.AddComponent<DebugWindowControl>());
+            RegisterTitle();
+            RegisterModals();
+            RegisterStory();
+            RegisterMap();
+            RegisterArmy();
+            RegisterBattle();
+            RegisterExtras();
+            RegisterDebug();
         }
+
+        static partial void RegisterTitle();
+        static partial void RegisterModals();
+        static partial void RegisterStory();
+        static partial void RegisterMap();
+        static partial void RegisterArmy();
+        static partial void RegisterBattle();
+        static partial void RegisterExtras();
+        static partial void RegisterDebug();
 
         /// <summary>The node graph's hub scene: RootManager, mode 1 entering a node, 2 leaving one, and the sound manager.</summary>
         static void Hub(int mode)
@@ -64,6 +48,12 @@ namespace Player
         static void Core()
         {
             Engine.CreateObject("CoreModal", typeof(CoreModalControl)).GetComponent<CoreModalControl>().addSceneList = Modals;
+        }
+
+        /// <summary>Sets a serialized field as the scene file holds it.</summary>
+        static void Set(Component c, string field, object value)
+        {
+            c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, value);
         }
 
         /// <summary>The mixer asset: its groups, as the sound manager looks them up.</summary>

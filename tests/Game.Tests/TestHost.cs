@@ -1,6 +1,8 @@
 using System;
 using System.Diagnostics;
 using System.IO;
+using System.Reflection;
+using UnityEngine;
 using Xunit;
 
 // The game keeps its state in statics (the engine stand-in, GameDatas.Instance, UIMod.Settings), so the
@@ -49,6 +51,22 @@ namespace Game.Tests
             var output = p.StandardOutput.ReadToEnd();
             if (!p.WaitForExit(300000)) { p.Kill(); throw new TimeoutException(output); }
             return output + err.Result;
+        }
+
+        /// <summary>
+        /// A fresh game in this process, as the start makes it: the engine emptied, the shipped data, and
+        /// GameDatas made anew (its start-up reads the data tables and builds the player's army); saves go to a
+        /// scratch folder.
+        /// </summary>
+        public static GameDatas NewGame()
+        {
+            Engine.Reset();
+            DG.Tweening.DOTween.KillAll();
+            Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", NewScratch());
+            Application.dataPath = Assets;
+            typeof(GameDatas).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            GameDatas.isLoaded = false;
+            return GameDatas.Instance;
         }
 
         public static string NewScratch()
