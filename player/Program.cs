@@ -7,6 +7,7 @@ using System.IO;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
+using UnityEngine.EventSystems;
 using UnityEngine.SceneManagement;
 
 namespace Player
@@ -70,7 +71,7 @@ namespace Player
         }
 
         /// <summary>
-        /// One command: "key KeyCode", "button Name", "axis Name value", "frames N", "quit", or
+        /// One command: "key KeyCode", "button Name", "axis Name value", "click Path", "frames N", "quit", or
         /// "call Type Method [args...]" for a public handler on a live component, as a button wired in a scene would call it.
         /// </summary>
         public static void Run(string line)
@@ -90,6 +91,10 @@ namespace Player
                     Input.SetAxis(words[1], float.Parse(words[2]));
                     Settle(FramesPerCommand);
                     break;
+                case "click":
+                    Click(words[1]);
+                    Settle(FramesPerCommand);
+                    break;
                 case "frames":
                     Settle(int.Parse(words[1]));
                     break;
@@ -103,6 +108,14 @@ namespace Player
                 default:
                     throw new ArgumentException("unknown command " + words[0]);
             }
+        }
+
+        /// <summary>Clicks the named object (a name or path), as the pointer would: its click handlers get the event.</summary>
+        public static void Click(string path)
+        {
+            var go = GameObject.Find(path);
+            var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
+            if (!ExecuteEvents.Execute(go, data, ExecuteEvents.pointerClickHandler)) throw new ArgumentException("nothing to click on " + path);
         }
 
         /// <summary>Calls a public method on the first live, active component of the named type.</summary>
@@ -128,14 +141,26 @@ namespace Player
             return true;
         }
 
-        static bool IsButtonEvent(Type t) { return t == typeof(CoreSystem.coreButtonEventData); }
+        static bool IsButtonEvent(Type t) { return t == typeof(CoreSystem.coreButtonEventData) || t == typeof(BaseEventData); }
 
-        static object Default(Type t) { return IsButtonEvent(t) ? new CoreSystem.coreButtonEventData() : Type.Missing; }
+        static object Default(Type t)
+        {
+            if (t == typeof(BaseEventData)) return new BaseEventData(EventSystem.current);
+            return IsButtonEvent(t) ? new CoreSystem.coreButtonEventData() : Type.Missing;
+        }
 
-        /// <summary>A handler's button event is made with the button index given.</summary>
+        /// <summary>
+        /// A handler's button event is made with the button index given; an event-system event selects the object
+        /// named, as clicking it would.
+        /// </summary>
         static object Convert(string s, Type t)
         {
-            if (IsButtonEvent(t)) return new CoreSystem.coreButtonEventData(null, int.Parse(s));
+            if (t == typeof(CoreSystem.coreButtonEventData)) return new CoreSystem.coreButtonEventData(null, int.Parse(s));
+            if (t == typeof(BaseEventData))
+            {
+                EventSystem.current.SetSelectedGameObject(GameObject.Find(s));
+                return new BaseEventData(EventSystem.current);
+            }
             if (t.IsEnum) return Enum.Parse(t, s);
             if (t == typeof(string)) return s;
             return System.Convert.ChangeType(s, t, System.Globalization.CultureInfo.InvariantCulture);

@@ -15,11 +15,19 @@ namespace Player
             Engine.RegisterScene("SetupScene", () =>
             {
                 Core();
-                Engine.CreateObject("Setup", typeof(SetupControl), typeof(SetupView));
+                var setup = Engine.CreateObject("Setup", typeof(SetupControl), typeof(SetupView));
+                // The difficulty toggles, one group, each labelled with its difficulty's name.
+                var group = setup.AddComponent<UnityEngine.UI.ToggleGroup>();
+                for (int i = 0; i < HDDataSetDef.STRDIFFICULTY.Count; i++)
+                {
+                    var toggle = setup.transform.Find("difficulty" + i).gameObject;
+                    toggle.AddComponent<UnityEngine.UI.Toggle>().group = group;
+                    toggle.transform.Find("Label").gameObject.AddComponent<UnityEngine.UI.Text>().text = HDDataSetDef.STRDIFFICULTY[i];
+                }
             });
             Engine.RegisterPrefab("DefaultDialogPrefab", go => go.AddComponent<DialogControl>());
             Engine.RegisterPrefab("DefaultHelpPrefab", go => go.AddComponent<HelpControl>());
-            Engine.RegisterPrefab("DebugCanvasScenePrefab", go => go.AddComponent<DebugWindowControl>());
+            Engine.RegisterPrefab("DebugCanvasScenePrefab", DebugCanvas);
         }
     }
 }

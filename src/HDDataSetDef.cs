@@ -651,14 +651,14 @@ public static class HDDataSetDef
 	/// <summary>
 	/// Called before a scene is replayed: the start data is loaded, as in
 	/// GameDatas.loadProcessStart, keeping the r18mode chosen for the scene. Loading ends
-	/// recollection mode, so it is set again.
+	/// recollection mode, so it is set again. GameDatas.isLoaded stays false: the replay node's
+	/// Pre event (defaultNodeEventClass.SetAlbumScene) runs only for a node not entered from a load.
 	/// </summary>
 	public static void OnEventViewShow(GameDatas gd)
 	{
 		int r18mode = gd.userData.r18mode;
 		gd.loadUserStartDatas(gd.initSaveDataName);
 		gd.userData.r18mode = r18mode;
-		GameDatas.isLoaded = true;
 		AvgSystem.AvgDataControl.sceneRecollectionMode = true;
 	}
 

@@ -225,6 +225,8 @@ public class MissionControl : ControlBaseT<MissionView>, ICoreListExpander
             _userData.UnitData.enemy.Clear();
             _userData.fieldMap.SetMapBase( _userData.gameData.missionData.mapdataset, _userData.gameData.difficulty, _MissionConditions.OnOverrideMission(_userData.gameData.mission), _userData.Divisions.enemy);
             _userData.Divisions.CreateEnemyUnits( _userData.Divisions.enemy, _userData.UnitData.enemy);
+            // The map opens on the player's headquarters.
+            _userData.fieldMap.InitStartToBase();
         }
     }
 

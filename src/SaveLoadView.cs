@@ -303,8 +303,9 @@ public class SaveLoadView : ViewBase
         // 現在開いているページ
         GameDatas.Instance.systemData.currentUserPage = n;
 
-        // n indexes the Toggle children of the tab group, so it must be below their count.
-        m_pageButton.GetComponentsInChildren<Toggle>()[n].isOn = true;
+        // n indexes the Toggle children of the tab group, hidden ones too (the panel is still hidden when
+        // the screen first opens), so it must be below their count.
+        m_pageButton.GetComponentsInChildren<Toggle>(true)[n].isOn = true;
 
         DrawUpdate();
     }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using RootManagers;
 using DataSet;
 
@@ -23,6 +24,16 @@ public class defaultNodeEventClass : RootManagerEvent {
 	}
 
 	/// <summary>
+	/// Back at the title: the save screen lists the saves on disk, as resuming a game does.
+	/// </summary>
+	public int OnTitle() {
+		if (m_type == EventType.Pre) {
+			GameDatas.Instance.saveloadUserCheckAll();
+		}
+		return 0;
+	}
+
+	/// <summary>
 	/// Replays the scene chosen in the extras: the story starts on AlbumSceneFlag's file.
 	/// </summary>
 	public int SetAlbumScene() {
@@ -36,32 +47,50 @@ public class defaultNodeEventClass : RootManagerEvent {
 	}
 
 	/// <summary>
-	/// End of a turn: income, upkeep, the divisions' force, the enemy's moves and the clock.
+	/// End of a turn: enemies left standing on the player's ground take it, then income, healing
+	/// and force, the enemies' advance and moves (each moves by its invasion rate, CheckMove),
+	/// the reinforcements' countdown, and the clock; the divisions stand ready again and the map
+	/// redraws its bases and the bases in reach.
 	/// </summary>
 	public int OnTurnEnd() {
 		if (m_type != EventType.Pre) return 0;
 		userDataSet u = _userData;
+		List<DivisionData> enemy = u.Divisions.enemy;
+		u.fieldMap.SetEnamyToBaseDivision(enemy);
 		u.forceData.TurnEnd();
 		u.UnitData.TurnEnd();
 		u.Divisions.TurnEnd();
-		foreach (DivisionData d in u.Divisions.enemy) {
-			u.fieldMap.SetEnamyToBase(d, true);
+		u.Divisions.AddProgress();
+		u.Divisions.SubRelocationCounter();
+		foreach (DivisionData d in enemy) {
+			u.fieldMap.SetEnamyToBase(d, d.CheckMove());
 		}
-		u.fieldMap.SetEnamyToBaseDivision(u.Divisions.enemy);
-		u.fieldMap.UpdateCrops(u.Divisions.enemy);
+		u.Divisions.ClearStandby();
+		u.fieldMap.UpdateCrops(enemy);
+		u.fieldMap.ClearAttackMap();
 		u.gameData.IncMissionsWeek();
 		return 0;
 	}
 
 	/// <summary>
-	/// After a battle on a base: a won battle takes the base.
+	/// After a battle or an occupation on a base: the base's enemies are counted again (a beaten
+	/// division has left it), and a won battle, or the occupation command, which clears the battle
+	/// settings, takes the chosen base once no enemy holds it.
 	/// </summary>
 	public int OnOccupation() {
 		if (m_type != EventType.Pre) return 0;
 		GameData g = _userData.gameData;
-		if (g.battleSettingData.Count > 0 && IsWin(g.battleSettingData[0].result[0])) {
-			_userData.fieldMap.SetPlayerToEnamyBase(g.battleSettingData[0]);
+		FieldMapSaveSet f = _userData.fieldMap;
+		f.UpdateCrops(_userData.Divisions.enemy);
+		if (g.battleSettingData.Count == 0) {
+			GameData.BattleSettingData s = new GameData.BattleSettingData();
+			s.battling[0] = _userData.Divisions.player.FindIndex(a => a.leader != -1);
+			s.mapBase = f.selectID;
+			f.SetPlayerToEnamyBase(s);
+		} else if (IsWin(g.battleSettingData[0].result[0])) {
+			f.SetPlayerToEnamyBase(g.battleSettingData[0]);
 		}
+		f.ClearAttackMap();
 		return 0;
 	}
 
@@ -69,7 +98,7 @@ public class defaultNodeEventClass : RootManagerEvent {
 	/// End of the battle result: a won event battle leaves by the exit the option names.
 	/// </summary>
 	public int OnEventBattleResult() {
-		if (m_type == EventType.Post && EventBattleRes) {
+		if (m_type == EventType.Post && EventBattleRes && MapSelectorControl.battleMode) {
 			EventBattleRes = false;
 			return SetGoNode(m_option[0]);
 		}

@@ -19,6 +19,7 @@ namespace DataMaker
 
             Nodes.Make(data);
             Tables.Make(data);
+            Scenarios.Make(Path.Combine(Application.streamingAssetsPath, "scenario"));
 
             // The new game's save: the game's own initial user data, as the title's debug entry writes it once
             // RootManager has put the game at the graph's start file.

@@ -17,7 +17,11 @@ namespace DataMaker
         // hired through research (two cells on each of the nine pages) and make up the enemy divisions.
         const int Starters = 36, ResearchPages = 9, CellsPerPage = 2;
         const int Units = Starters + ResearchPages * CellsPerPage;
-        const int EnemyDivisions = 3;
+        // The maps place divisions 0..2; the debug battle test bench (BattleSelecter) reads divisions 0..9 for
+        // the player's side and lists those from 10 on as enemies.
+        const int EnemyDivisions = 11;
+        // The user flag that lists the second mission.
+        const int SecondMissionFlag = 100;
         const int Medals = HDDataSetDef.ForceData_MEDALS;
         // Medals 1..8, which research pages 1..8 ask for, each give a title.
         const int Titles = ResearchPages - 1;
@@ -89,8 +93,10 @@ namespace DataMaker
             Save(data, "GeographDataSet", Geographs());
             Save(data, "MapBaseDataSet", new List<MapBaseDataSet> { MapBase(0, "Castle", 1), MapBase(1, "Village", 0), MapBase(2, "Fort", 3) });
 
-            Save(data, "MissionDataSet", new List<MissionDataSet> { Mission(1, "First Battle"), Mission(2, "Second Battle") });
-            // Base 0 is the player's headquarters; each further base holds the enemy divisions listed.
+            // The second mission is listed once user flag SecondMissionFlag is set (MissionConditions).
+            Save(data, "MissionDataSet", new List<MissionDataSet> { Mission(1, "First Battle", 0), Mission(2, "Second Battle", SecondMissionFlag) });
+            // Base 0 is the player's headquarters; each further base holds the enemy divisions listed, and
+            // the last is the enemy's headquarters, where its reinforcements come in.
             Save(data, "Mission01_0", MissionMap(new[] { 0 }, new[] { 1 }));
             Save(data, "Mission02_0", MissionMap(new[] { 2 }, new[] { 0, 1 }));
             for (int d = 0; d <= HDDataSetDef.MAXDIFFICULTY; d++)
@@ -227,7 +233,7 @@ namespace DataMaker
             var list = new List<MissionMapDataSet> { MapCell(0, 1, true, 100) };
             for (int i = 0; i < enemyBases.Length; i++)
             {
-                var cell = MapCell(i + 1, 2, false, 50);
+                var cell = MapCell(i + 1, 2, i == enemyBases.Length - 1, 50);
                 enemyBases[i].CopyTo(cell.corps, 0);
                 list.Add(cell);
             }
@@ -245,13 +251,14 @@ namespace DataMaker
             return cell;
         }
 
-        static MissionDataSet Mission(int id, string name)
+        static MissionDataSet Mission(int id, string name, int conditions)
         {
             var m = new MissionDataSet { mapdata = "MainMap01", mapdataset = "Mission" + id.ToString("00"), provision = 20, goal = 10, attacks = 2 };
             Set(m, "_id", id);
             Set(m, "_ident", "m" + id.ToString("00"));
             Set(m, "_name", Text(name));
             Set(m, "_chapter", 1);
+            Set(m, "_conditions", conditions);
             Set(m, "_difficulty", 1);
             Set(m, "_comment", Text("Take the enemy bases."));
             Set(m, "_winConditions", Text("Defeat every enemy division."));

@@ -29,7 +29,7 @@ namespace AvgSystem
         // Start is called before the first frame update
         void Start()
         {
-
+            avgDataModel = FindObjectOfType<AvgDataModel>();
 
         }
 

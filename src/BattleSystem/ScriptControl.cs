@@ -125,6 +125,7 @@ namespace BattleSystem
 		public override void OnClose()
 		{
 			isShow = false;
+			EndModelEvent();
 		}
 		public override void OnKeyUpdate()
 		{

@@ -242,6 +242,8 @@ namespace BattleSystem
         //ステータスの変動
         private void CreateAnims()
         {
+            // An empty slot's card has no stats to count up.
+            if (make.file == "none") return;
 
             DOTween.To(() => HPG, (n) => HPG = n, make.status[0], BV.SetMove(1)).SetEase(Ease.OutExpo);
             DOTween.To(() => POW, (n) => POW = n, make.status[1], BV.SetMove(1)).SetEase(Ease.OutExpo);

@@ -102,9 +102,10 @@ namespace UnityEngine
 		}
 	}
 
+	/// <summary>A blank clip: ten seconds of silence, so that what plays it has a length to run through.</summary>
 	public class AudioClip : Object
 	{
-		public float length { get { return 0f; } }
+		public float length { get { return 10f; } }
 	}
 
 	public class Font : Object { }
@@ -211,6 +212,8 @@ namespace UnityEngine
 			if (type.IsAbstract || !typeof(Object).IsAssignableFrom(type) || typeof(Component).IsAssignableFrom(type)) return null;
 			var o = typeof(ScriptableObject).IsAssignableFrom(type) ? ScriptableObject.CreateInstance(type) : (Object)Activator.CreateInstance(type, true);
 			o.name = Path.GetFileName(path);
+			// an asset's references (prefabs, sounds) are blank placeholders too, children of a prefab of its name
+			if (o is ScriptableObject) Wiring.InitSerializedFields(o, (GameObject)Prefab(path));
 			return o;
 		}
 	}

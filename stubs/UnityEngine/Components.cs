@@ -14,7 +14,7 @@ namespace UnityEngine
 			get
 			{
 				var cam = FindObjectsOfType<Camera>().FirstOrDefault(c => c.name == "Main Camera" || c.name == "MainCamera");
-				return cam ?? (Camera)GameObject.Find("Main Camera").GetComponent(typeof(Camera));
+				return cam ?? (Camera)Wiring.Placeholder("Main Camera", null).GetComponent(typeof(Camera));
 			}
 		}
 
@@ -133,11 +133,14 @@ namespace UnityEngine
 		public bool playOnAwake { get; set; } = true;
 		public Audio.AudioMixerGroup outputAudioMixerGroup { get; set; }
 
-		public bool isPlaying { get { return m_playing && clip != null && (loop || Time.time - m_startedAt < Mathf.Max(clip.length, Time.FrameTime)); } }
+		public bool isPlaying { get { return m_playing && clip != null && (loop || Played < clip.length); } }
 
+		float Played { get { return m_playing ? m_time + Mathf.Max(0f, Time.time - m_startedAt) : m_time; } }
+
+		/// <summary>The position in the clip; a looping clip starts over at its end.</summary>
 		public float time
 		{
-			get { return m_playing ? m_time + (Time.time - m_startedAt) : m_time; }
+			get { var t = Played; return clip == null ? t : loop ? Mathf.Repeat(t, clip.length) : Mathf.Min(t, clip.length); }
 			set { m_time = value; m_startedAt = Time.time; }
 		}
 

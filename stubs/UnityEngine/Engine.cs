@@ -43,6 +43,7 @@ namespace UnityEngine
 			foreach (var a in s_endOfFrame.ToList()) { s_endOfFrame.Remove(a); a(); }
 			RunDestroyQueue();
 			SceneManagement.SceneManager.ProcessPending();
+			Application.EndFrame(Behaviours());
 			Input.EndFrame();
 		}
 

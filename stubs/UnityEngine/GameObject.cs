@@ -96,7 +96,9 @@ namespace UnityEngine
 		public Component GetComponent(Type type)
 		{
 			var c = GetComponentNoCreate(type);
-			if (c == null && Wired && Wiring.CanMake(type)) c = AddComponent(Wiring.ConcreteType(type));
+			// The bundled add-on's controllers are in no scene: the add-on adds them to the screens itself, and the
+			// screens ask for them before it has, expecting none.
+			if (c == null && Wired && Wiring.CanMake(type) && type.Namespace != "UIMod.Components") c = AddComponent(Wiring.ConcreteType(type));
 			return c;
 		}
 
@@ -145,23 +147,20 @@ namespace UnityEngine
 
 		// ---- finding ----
 
-		/// <summary>Finds an active object by name or by path from a root; a scene object that isn't there is made as a placeholder.</summary>
+		/// <summary>Finds an active object by name or by path ("A/B": a B under an A; "/A/B": under the root A).</summary>
 		public static GameObject Find(string name)
 		{
 			if (string.IsNullOrEmpty(name)) return null;
-			var parts = name.Split('/');
+			bool fromRoot = name.StartsWith("/");
+			var parts = name.TrimStart('/').Split('/');
 			foreach (var go in Engine.LiveObjects())
 			{
-				if (!go.activeInHierarchy) continue;
-				if (parts.Length == 1 ? go.name == name : go.transform.parent == null && go.name == parts[0])
-				{
-					if (parts.Length == 1) return go;
-					var t = go.transform.Find(string.Join("/", parts.Skip(1)));
-					if (t != null) return t.gameObject;
-				}
+				if (!go.activeInHierarchy || go.name != parts[0] || (fromRoot && go.transform.parent != null)) continue;
+				if (parts.Length == 1) return go;
+				var t = go.transform.Find(string.Join("/", parts.Skip(1)));
+				if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
 			}
-			var root = Wiring.Placeholder(parts[0], null);
-			return parts.Length == 1 ? root : root.transform.Find(string.Join("/", parts.Skip(1))).gameObject;
+			return null;
 		}
 
 		internal void MoveToScene(SceneManagement.SceneData scene)

@@ -93,13 +93,27 @@ namespace UnityEngine
 		public static bool isPlaying { get { return true; } }
 		public static int targetFrameRate { get; set; } = -1;
 
-		/// <summary>Set once the code asked to quit; the host ends its loop.</summary>
+		/// <summary>Set once the game has quit; the host ends its loop.</summary>
 		public static bool QuitRequested { get; private set; }
 
-		public static void Quit() { QuitRequested = true; }
-		public static void CancelQuit() { QuitRequested = false; }
+		static bool s_quitPending, s_quitting, s_cancelled;
 
-		internal static void Reset() { QuitRequested = false; }
+		/// <summary>As in Unity, the quit happens at the end of the frame, after OnApplicationQuit, which may cancel it.</summary>
+		public static void Quit() { if (!s_quitting) s_quitPending = true; }
+		public static void CancelQuit() { if (s_quitting) s_cancelled = true; }
+
+		internal static void EndFrame(System.Collections.Generic.IEnumerable<MonoBehaviour> behaviours)
+		{
+			if (!s_quitPending) return;
+			s_quitPending = false;
+			s_quitting = true;
+			s_cancelled = false;
+			foreach (var b in behaviours) Messages.Send(b, "OnApplicationQuit");
+			s_quitting = false;
+			QuitRequested = !s_cancelled;
+		}
+
+		internal static void Reset() { QuitRequested = s_quitPending = s_quitting = s_cancelled = false; }
 	}
 
 	public struct Resolution

@@ -55,6 +55,14 @@ namespace UnityEngine
 				foreach (var f in Fields(target.GetType(), typeof(Component)))
 				{
 					if (f.DeclaringType.Assembly == typeof(Object).Assembly || !IsSerialized(f)) continue;
+					if (IsProjectStruct(f.FieldType))
+					{
+						// a [Serializable] struct of the project: its own references are wired in place
+						var boxed = f.GetValue(target);
+						InitSerializedFields(boxed, owner);
+						f.SetValue(target, boxed);
+						continue;
+					}
 					if (f.GetValue(target) != null) continue;
 					var value = (owner != null && owner.Wired ? FromPath(f, owner) : null) ?? DefaultFor(f.FieldType, f.Name, owner);
 					if (value != null) f.SetValue(target, value);
@@ -91,6 +99,8 @@ namespace UnityEngine
 			foreach (var o in items) l.Add(o);
 			return l;
 		}
+
+		internal static bool IsProjectStruct(Type t) { return t.IsValueType && !t.IsPrimitive && !t.IsEnum && t.IsSerializable && t.Assembly != typeof(Object).Assembly && t.Assembly != typeof(object).Assembly; }
 
 		static bool IsList(Type t) { return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>); }
 
@@ -231,7 +241,7 @@ namespace UnityEngine
 			if (v == null) return null;
 			if (v is Object o) return map.TryGetValue(o, out var m) ? m : o;
 			var type = v.GetType();
-			if (type.IsValueType || v is string || v is Delegate || depth > 6) return v;
+			if ((type.IsValueType && !Wiring.IsProjectStruct(type)) || v is string || v is Delegate || depth > 6) return v;
 			if (v is Array arr)
 			{
 				var a = Array.CreateInstance(type.GetElementType(), arr.Length);
@@ -244,8 +254,13 @@ namespace UnityEngine
 				foreach (var e in (IList)v) l.Add(CopyValue(e, map, depth + 1));
 				return l;
 			}
-			if (v is Events.UnityEventBase) return Activator.CreateInstance(type, true);
-			if (type.IsSerializable && type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null)
+			if (v is Events.UnityEventBase ev)
+			{
+				var copy = (Events.UnityEventBase)Activator.CreateInstance(type, true);
+				copy.m_persistent.AddRange(ev.m_persistent);
+				return copy;
+			}
+			if (type.IsSerializable && (type.IsValueType || type.GetConstructor(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic, null, Type.EmptyTypes, null) != null))
 			{
 				var c = Activator.CreateInstance(type, true);
 				foreach (var f in Wiring.Fields(type, typeof(object)))

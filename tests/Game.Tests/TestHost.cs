@@ -66,6 +66,11 @@ namespace Game.Tests
             Application.dataPath = Assets;
             typeof(GameDatas).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             GameDatas.isLoaded = false;
+            // the add-on's asset references, loaded once a process: their placeholders went with the engine's objects
+            typeof(UIMod.Unity.ModAssets).GetField("refs", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            // RootManager reads the graph once a process: a new game reads it again, as a new process does.
+            typeof(RootManagers.RootManager).GetField("m_nodesystemdatas", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+            typeof(RootManagers.RootManager).GetField("backupFile", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "none");
             return GameDatas.Instance;
         }
 
