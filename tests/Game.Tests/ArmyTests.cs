@@ -19,10 +19,7 @@ namespace Game.Tests
         /// <summary>README's start to the title, then the screen's scene, opened with the player's data.</summary>
         static T Open<T>(string scene) where T : ControlBase
         {
-            TestHost.NewGame();
-            Player.Program.Start(TestHost.Assets, false);
-            Player.Program.Settle(600);
-            user = GameDatas.Instance.userData;
+            user = TestHost.AtTitle().userData;
             SceneManager.LoadScene(scene);
             Player.Program.Settle(600);
             var control = Object.FindObjectsOfType<T>().Single();

@@ -19,9 +19,7 @@ namespace Game.Tests
         /// </summary>
         static userDataSet OnTheMap()
         {
-            var game = TestHost.NewGame();
-            Program.Start(TestHost.Assets, false);
-            Program.Settle(600);
+            var game = TestHost.AtTitle();
             var u = game.userData;
             u.gameData.SetMissionDataSet("m01");
             u.UnitData.enemy.Clear();

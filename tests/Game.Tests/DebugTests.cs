@@ -18,17 +18,7 @@ namespace Game.Tests
         /// A fresh game in this process brought up to its title as the start does, the node graph started anew
         /// (RootManager keeps it in statics) and the debug window closed.
         /// </summary>
-        static GameDatas AtTitle(bool debugBuild, string assets = null)
-        {
-            var game = TestHost.NewGame();
-            typeof(RootManager).GetField("m_nodesystemdatas", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            typeof(RootManager).GetField("backupFile", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "none");
-            RootManager.isStart = false;
-            DebugWindowControl.show = false;
-            Program.Start(assets ?? TestHost.Assets, debugBuild);
-            Program.Settle(600);
-            return game;
-        }
+        static GameDatas AtTitle(bool debugBuild, string assets = null) { return TestHost.AtTitle(debugBuild, assets); }
 
         static string Scene { get { return SceneManager.GetSceneAt(0).name; } }
 

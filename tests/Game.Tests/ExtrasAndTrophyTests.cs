@@ -17,20 +17,9 @@ namespace Game.Tests
         /// A fresh game in this process, brought up to its title as the start does, the node graph started anew
         /// (RootManager keeps it in statics).
         /// </summary>
-        static GameDatas AtTitle()
-        {
-            var game = TestHost.NewGame();
-            typeof(RootManager).GetField("m_nodesystemdatas", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            typeof(RootManager).GetField("backupFile", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "none");
-            Program.Start(TestHost.Assets, false);
-            Program.Settle(600);
-            return game;
-        }
+        static GameDatas AtTitle() { return TestHost.AtTitle(); }
 
-        static string Shown(string path)
-        {
-            return Program.ShownTexts().Where(t => t.StartsWith(path + ": ")).Select(t => t.Substring(path.Length + 2)).FirstOrDefault();
-        }
+        static string Shown(string path) { return TestHost.Shown(path); }
 
         static string Scene { get { return SceneManager.GetActiveScene().name; } }
 

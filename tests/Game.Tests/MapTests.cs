@@ -16,10 +16,7 @@ namespace Game.Tests
         /// <summary>A debug build started in this process, at the mission select by the title's debug entry.</summary>
         static userDataSet AtMissionSelect(int difficulty = 0)
         {
-            TestHost.NewGame();
-            Program.Start(TestHost.Assets, true);
-            Program.Settle(600);
-            GameDatas.Instance.userData.gameData.difficulty = difficulty;
+            TestHost.AtTitle(true).userData.gameData.difficulty = difficulty;
             Program.Run("call TitleControl onDebugStart");
             return GameDatas.Instance.userData;
         }

@@ -25,8 +25,6 @@ namespace Game.Tests
                 Environment.SetEnvironmentVariable("XDG_CONFIG_HOME", config);
                 typeof(GameDatas).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             }
-            typeof(RootManager).GetField("m_nodesystemdatas", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            typeof(RootManager).GetField("backupFile", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "none");
             Program.Start(TestHost.Assets, false);
             Program.Settle(600);
             return GameDatas.Instance;
@@ -48,21 +46,11 @@ namespace Game.Tests
 
         static string Scene { get { return SceneManager.GetSceneAt(0).name; } }
 
-        static string Shown(string path)
-        {
-            return Program.ShownTexts().Where(t => t.StartsWith(path + ": ")).Select(t => t.Substring(path.Length + 2)).FirstOrDefault();
-        }
+        static string Shown(string path) { return TestHost.Shown(path); }
 
         static bool Asking { get { return DialogControl.isDialog; } }
 
         static void Yes() { Program.Run("call DialogControl onButtonEvent true"); }
-
-        /// <summary>The engine's part when the game quits: every live component gets OnApplicationQuit.</summary>
-        static void EngineQuits()
-        {
-            foreach (var c in UnityEngine.Object.FindObjectsOfType<MonoBehaviour>())
-                c.GetType().GetMethod("OnApplicationQuit", BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)?.Invoke(c, null);
-        }
 
         [Fact]
         public void ASaveFromTheStrategyMenuLoadsFromTheTitleAtItsNodeWithItsDataAndShowsItsDetails()
@@ -177,11 +165,8 @@ namespace Game.Tests
             // The quit asks first; the settings are written once it is confirmed.
             Program.Run("call OptionControl Hide");
             Program.Run("call TitleControl onQuit");
-            EngineQuits();
-            Program.Settle(300);
             Assert.Equal("Quit the game?", Shown("Dialog/m_Text"));
             Yes();
-            EngineQuits();
             Assert.True(Application.QuitRequested);
 
             game = AtTitle(config);

@@ -71,7 +71,27 @@ namespace Game.Tests
             // RootManager reads the graph once a process: a new game reads it again, as a new process does.
             typeof(RootManagers.RootManager).GetField("m_nodesystemdatas", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
             typeof(RootManagers.RootManager).GetField("backupFile", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "none");
+            RootManagers.RootManager.isStart = false;
+            DebugWindowControl.show = false;
             return GameDatas.Instance;
+        }
+
+        /// <summary>A fresh game in this process, run by the start (README's) to its title.</summary>
+        public static GameDatas AtTitle(bool debugBuild = false, string assets = null)
+        {
+            var game = NewGame();
+            Player.Program.Start(assets ?? Assets, debugBuild);
+            Player.Program.Settle(600);
+            return game;
+        }
+
+        /// <summary>The text shown on the object at that path now, or null.</summary>
+        public static string Shown(string path)
+        {
+            return System.Linq.Enumerable.FirstOrDefault(
+                System.Linq.Enumerable.Select(
+                    System.Linq.Enumerable.Where(Player.Program.ShownTexts(), t => t.StartsWith(path + ": ")),
+                    t => t.Substring(path.Length + 2)));
         }
 
         public static string NewScratch()

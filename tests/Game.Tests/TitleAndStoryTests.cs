@@ -14,20 +14,9 @@ namespace Game.Tests
     public class TitleAndStoryTests
     {
         /// <summary>A fresh game in this process, brought up to its title as the start does.</summary>
-        static GameDatas AtTitle()
-        {
-            var game = TestHost.NewGame();
-            // RootManager reads the graph once a process, into statics: a later fresh game starts at its start file.
-            if (RootManager.nodesystemdatas != null) game.rootManagerSave.currentNode.Set(0, RootManager.nodesystemdatas.startNode);
-            Program.Start(TestHost.Assets, false);
-            Program.Settle(600);
-            return game;
-        }
+        static GameDatas AtTitle() { return TestHost.AtTitle(); }
 
-        static string Shown(string path)
-        {
-            return Program.ShownTexts().Where(t => t.StartsWith(path + ": ")).Select(t => t.Substring(path.Length + 2)).FirstOrDefault();
-        }
+        static string Shown(string path) { return TestHost.Shown(path); }
 
         const string Window = "avgPrefab/UiControl/WindowHandler/m_CanvasText";
 

@@ -29,16 +29,12 @@ namespace Game.Tests
         /// </summary>
         static GameDatas AtTitle(string ini = null, bool debugBuild = false)
         {
-            var game = TestHost.NewGame();
             var root = TestHost.NewScratch();
             var assets = Path.Combine(root, "Assets");
             Directory.CreateSymbolicLink(assets, TestHost.Assets);
             if (ini != null) File.WriteAllText(Path.Combine(root, "ui-mod.ini"), ini);
             typeof(UIMod.Settings).GetField("instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            typeof(ModAssets).GetField("refs", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-            Program.Start(assets, debugBuild);
-            Program.Settle(600);
-            return game;
+            return TestHost.AtTitle(debugBuild, assets);
         }
 
         /// <summary>The title, then an army screen's scene as its menu entry loads it.</summary>
@@ -50,10 +46,7 @@ namespace Game.Tests
             return game;
         }
 
-        static string Shown(string path)
-        {
-            return Program.ShownTexts().Where(t => t.StartsWith(path + ": ")).Select(t => t.Substring(path.Length + 2)).FirstOrDefault();
-        }
+        static string Shown(string path) { return TestHost.Shown(path); }
 
         /// <summary>The pointer moves onto the object: the enter event goes to it and to the objects above it, as Unity sends it.</summary>
         static void Hover(GameObject target)
