@@ -134,17 +134,24 @@ namespace UnityEngine
 		public static T CreateInstance<T>() where T : ScriptableObject { return (T)CreateInstance(typeof(T)); }
 	}
 
-	/// <summary>No asset bundle is shipped: loading one finds no file and gives null, as Unity does for a missing bundle.</summary>
+	/// <summary>
+	/// An asset bundle file that the project ships as a blank placeholder: what is loaded from it is a blank asset of
+	/// that name, as art and sound the project does not hold are. A missing file gives null, as in Unity.
+	/// </summary>
 	public class AssetBundle : Object
 	{
 		public static AssetBundle LoadFromFile(string path)
 		{
-			if (!File.Exists(path)) Debug.LogError("Unable to open archive file: " + path);
-			return null;
+			if (!File.Exists(path))
+			{
+				Debug.LogError("Unable to open archive file: " + path);
+				return null;
+			}
+			return new AssetBundle { name = Path.GetFileName(path) };
 		}
 
-		public Object LoadAsset(string name, Type type) { return null; }
-		public T LoadAsset<T>(string name) where T : Object { return null; }
+		public Object LoadAsset(string name, Type type) { return Resources.Blank(name, type); }
+		public T LoadAsset<T>(string name) where T : Object { return (T)LoadAsset(name, typeof(T)); }
 		public void Unload(bool unloadAllLoadedObjects) { }
 	}
 
@@ -207,7 +214,7 @@ namespace UnityEngine
 			return go;
 		}
 
-		static Object Blank(string path, Type type)
+		internal static Object Blank(string path, Type type)
 		{
 			if (type.IsAbstract || !typeof(Object).IsAssignableFrom(type) || typeof(Component).IsAssignableFrom(type)) return null;
 			var o = typeof(ScriptableObject).IsAssignableFrom(type) ? ScriptableObject.CreateInstance(type) : (Object)Activator.CreateInstance(type, true);

@@ -22,8 +22,8 @@ namespace UIMod.Unity
         {
             get
             {
-                // A failed load (no bundle and no Resources asset) leaves refs null, so each later
-                // access tries the load again and logs again.
+                // A failed load leaves refs null, so each later access tries the load again and
+                // logs again.
                 if (refs == null)
                     LoadRefs();
 
@@ -43,8 +43,6 @@ namespace UIMod.Unity
             if (bundle == null)
                 {
                 UnityEngine.Debug.LogError(string.Format("Failed to load AssetBundle at path: {0}", assetBundlePath));
-                // Without the bundle, the references asset of the same name from Resources.
-                refs = Resources.Load<ModAssetsReferences>(AssetName);
                 return;
             }
 
