@@ -73,6 +73,9 @@ namespace Game.Tests
             typeof(RootManagers.RootManager).GetField("backupFile", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, "none");
             RootManagers.RootManager.isStart = false;
             DebugWindowControl.show = false;
+            // a game that quit ended its process: a new one starts with no quit under way
+            DialogControl.Quiting = false;
+            DialogControl.isDialog = false;
             return GameDatas.Instance;
         }
 
