@@ -41,10 +41,10 @@ namespace Player
                 ("difference", typeof(DifferenceControl)), ("cutin", typeof(CutinControl)), ("skillField", typeof(SkillField)),
                 ("encountPanel", typeof(EncountControl)), ("ResultPanel", typeof(ResultControl)) })
                 Set(view, field, Part(ui, field, type));
-            Set(view, "surprisePanel", Fill(ui, "surprise{0}", 2));
+            Set(view, "surprisePanel", ChildrenAt(ui, "surprise{0}", 2).ToList());
             var effects = Effects(ui);
-            Set(view, "m_sprite", Fill(ui, "unit{0:00}", 12).Select(o => Unit(o, effects)).ToList());
-            Set(view, "unitStatus", Fill(PrefabHolder(ui).gameObject, "unitStatus{0}", 2).Select(StatusPanel).ToList());
+            Set(view, "m_sprite", ChildrenAt(ui, "unit{0:00}", 12).Select(o => Unit(o, effects)).ToList());
+            Set(view, "unitStatus", ChildrenAt(PrefabHolder(ui).gameObject, "unitStatus{0}", 2).Select(StatusPanel).ToList());
             Fill(Part(ui, "difference").GetComponent<DifferenceControl>(), "text", 2);
             var values = Part(ui, "field").GetComponent<FieldValueControl>();
             foreach (var list in new[] { "barrier", "wall", "force", "forceValue", "gauge", "forceSkill" }) Fill(values, list, 2);
@@ -173,12 +173,6 @@ namespace Player
             var o = parent.transform.Find(name).gameObject;
             foreach (var t in components) o.GetComponent(t);
             return o;
-        }
-
-        /// <summary>Child objects of the scene, as a list of them set in the editor.</summary>
-        static List<GameObject> Fill(GameObject parent, string format, int count)
-        {
-            return Enumerable.Range(0, count).Select(i => parent.transform.Find(string.Format(format, i)).gameObject).ToList();
         }
 
         /// <summary>

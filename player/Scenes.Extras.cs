@@ -76,27 +76,5 @@ namespace Player
             Set(main, "_switch", System.Array.ConvertAll(ExtraSections, s => s != section));
             Set(main, "_toggle", ChildrenAt(go, "Pages/Toggle{0}", 5));
         }
-
-        /// <summary>Children of a scene object at a numbered path, as a scene file lists them in an array.</summary>
-        static GameObject[] ChildrenAt(GameObject go, string path, int count)
-        {
-            var list = new GameObject[count];
-            for (int i = 0; i < count; i++) list[i] = go.transform.Find(string.Format(path, i)).gameObject;
-            return list;
-        }
-
-        /// <summary>
-        /// The value control a screen draws a number or text with, at a child path (null: the object itself), with its
-        /// text on the same object, its format and its upper bound.
-        /// </summary>
-        static T ValueAt<T>(GameObject go, string path, string format, double max) where T : valueControl
-        {
-            var at = path == null ? go : go.transform.Find(path).gameObject;
-            var value = at.AddComponent<T>();
-            Set(value, "m_TextTarget", at.AddComponent<Text>());
-            if (format != null) Set(value, "m_fix", format);
-            Set(value, "m_max1", max);
-            return value;
-        }
     }
 }

@@ -25,7 +25,7 @@ namespace Player
                 var mission = Engine.CreateObject("Mission", typeof(MissionControl), typeof(MissionView));
                 ViewObjects(mission.GetComponent<MissionView>(), "info", "list");
                 var list = mission.transform.Find("list/View").gameObject.AddComponent<coreListExpander>();
-                ListRows(list, "MissionRow", 8, typeof(valueTextControl), typeof(Button), typeof(coreButtonExpander));
+                Grid(list, "MissionRow", 1, 8, new Vector2(400, 60), typeof(valueTextControl), typeof(Button), typeof(coreButtonExpander));
                 Set(mission.GetComponent<MissionControl>(), "_coreListExpander", list);
                 Texts(mission, "info/caption1", "info/limitText", "info/goal", "info/provision", "info/sideview/comment",
                     "info/winText", "info/loseText", "info/infoText");
@@ -255,26 +255,10 @@ namespace Player
             from.lines.Add(line);
         }
 
-        /// <summary>A list of rows that a coreListExpander draws from a row prefab, as the editor sizes it.</summary>
-        static void ListRows(coreListExpander list, string row, int rows, params System.Type[] components)
-        {
-            var view = (RectTransform)list.transform;
-            view.sizeDelta = new Vector2(400, 60 * rows);
-            var prefab = Engine.CreateObject(row, components);
-            prefab.transform.SetParent(PrefabHolder(list.gameObject), false);
-            Set(list, "_targetRect", view);
-            Set(list, "_targetList", (RectTransform)view.Find("List"));
-            Set(list, "_Prefab", prefab);
-            Set(list, "_RowCount", 1);
-            Set(list, "_ColumnCount", rows);
-            Set(list, "preSize", new Vector2(400, 60));
-        }
-
         /// <summary>A standard view's animated parts, as its editor tool (SetControlComponents) lists them.</summary>
         static void ViewObjects(ViewStandardBase view, params string[] paths)
         {
-            Set(view, "_Objects", paths.Select(p => view.transform.Find(p).gameObject).ToArray());
-            view.SetControlComponents();
+            Panels(view, paths.Select(p => view.transform.Find(p).gameObject).ToArray());
         }
     }
 }

@@ -48,19 +48,8 @@ namespace Player
         /// <summary>A slot's texts: a text control for each word, a number control for each number.</summary>
         static void SaveSlotTexts(Transform slot, string[] words, string[] numbers)
         {
-            foreach (var path in words)
-            {
-                var go = slot.Find(path).gameObject;
-                Set(go.AddComponent<valueTextControl>(), "m_TextTarget", go.AddComponent<Text>());
-            }
-            foreach (var path in numbers)
-            {
-                var go = slot.Find(path).gameObject;
-                var value = go.AddComponent<valueSetControl>();
-                Set(value, "m_TextTarget", go.AddComponent<Text>());
-                Set(value, "m_fix", "{0}");
-                Set(value, "m_max1", 999999.0);
-            }
+            foreach (var path in words) ValueAt<valueTextControl>(slot.gameObject, path, null);
+            foreach (var path in numbers) ValueAt<valueSetControl>(slot.gameObject, path, "{0}", 999999.0);
         }
 
         /// <summary>

@@ -6,6 +6,7 @@ using CoreSystem;
 using RootManagers;
 using UnityEngine;
 using UnityEngine.Audio;
+using UnityEngine.UI;
 
 namespace Player
 {
@@ -54,6 +55,28 @@ namespace Player
         static void Set(Component c, string field, object value)
         {
             c.GetType().GetField(field, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic).SetValue(c, value);
+        }
+
+        /// <summary>Children of a scene object at a numbered path, as a scene file lists them in an array.</summary>
+        static GameObject[] ChildrenAt(GameObject go, string path, int count)
+        {
+            var list = new GameObject[count];
+            for (int i = 0; i < count; i++) list[i] = go.transform.Find(string.Format(path, i)).gameObject;
+            return list;
+        }
+
+        /// <summary>
+        /// The value control a screen draws a number or text with, at a child path (null: the object itself), with its
+        /// text on the same object, its format and its upper bound (if given).
+        /// </summary>
+        static T ValueAt<T>(GameObject go, string path, string format, double? max = null) where T : valueControl
+        {
+            var at = path == null ? go : go.transform.Find(path).gameObject;
+            var value = at.AddComponent<T>();
+            Set(value, "m_TextTarget", at.AddComponent<Text>());
+            if (format != null) Set(value, "m_fix", format);
+            if (max != null) Set(value, "m_max1", max.Value);
+            return value;
         }
 
         /// <summary>The mixer asset: its groups, as the sound manager looks them up.</summary>

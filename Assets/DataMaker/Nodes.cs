@@ -17,7 +17,7 @@ namespace DataMaker
             sys.gameVersions.gameMiner = 0;
             sys.sceneTypes.Add(new NodeType { Types = "Plain", Events = "-", Files = string.Empty });
             sys.sceneTypes.Add(new NodeType { Types = "Story", Events = "SetAvgStarter", Files = "avgViews" });
-            Program.Save(sys, Path.Combine(data, "nodesystem.dat"));
+            BinaryLoad.SaveToBinaryFileZip(sys, Path.Combine(data, "nodesystem.dat"));
 
             var root = new NodeEditDataSave();
             // 0: the start node, back to the title. The title's debug screen (DebugScene) runs on it and leaves by its
@@ -62,7 +62,7 @@ namespace DataMaker
             Add(root, 502, "avgsingle", n => n.sceneName = "avgViews", Out("next", 501));
             // 503: the battle test bench (debug builds); its battles come back to it, not to the graph.
             Add(root, 503, "battletest", n => n.sceneName = "BattleSelecter");
-            Program.Save(root, Path.Combine(data, sys.startNode + ".dat"));
+            BinaryLoad.SaveToBinaryFileZip(root, Path.Combine(data, sys.startNode + ".dat"));
         }
 
         static OutNodes Out(string name, int id) { return new OutNodes(name, id); }

@@ -28,10 +28,5 @@ namespace DataMaker
             GameDatas.Instance.saveInitUserDatas();
             Console.WriteLine("made " + data + " and " + Path.Combine(Application.streamingAssetsPath, "startuser.dat"));
         }
-
-        public static void Save(object obj, string path)
-        {
-            BinaryLoad.SaveToBinaryFileZip(obj, path);
-        }
     }
 }

@@ -18,7 +18,7 @@ namespace DataMaker
                 // instead of leaving a short file: execParsing answers null then.
                 if (decoder.execParsing(root, string.Concat(decoder.setPreDecodeTxt(script)), script) == null)
                     throw new InvalidDataException("the script does not parse: " + script);
-                Program.Save(root, Path.Combine(scenario, Path.GetFileNameWithoutExtension(script) + ".bytes"));
+                BinaryLoad.SaveToBinaryFileZip(root, Path.Combine(scenario, Path.GetFileNameWithoutExtension(script) + ".bytes"));
             }
         }
     }

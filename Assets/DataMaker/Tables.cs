@@ -113,7 +113,7 @@ namespace DataMaker
 
         static void Save<T>(string data, string name, List<T> list)
         {
-            Program.Save(list, Path.Combine(data, name + ".bytes"));
+            BinaryLoad.SaveToBinaryFileZip(list, Path.Combine(data, name + ".bytes"));
         }
 
         static ItemDataSet Item((string id, string name, int type, int rare, int price, int stat, int power) r, int i)

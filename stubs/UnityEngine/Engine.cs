@@ -13,7 +13,6 @@ namespace UnityEngine
 	{
 		static readonly List<GameObject> s_objects = new List<GameObject>();
 		static readonly List<KeyValuePair<Object, float>> s_destroyQueue = new List<KeyValuePair<Object, float>>();
-		static readonly List<Action> s_endOfFrame = new List<Action>();
 
 		/// <summary>Raised once a frame after LateUpdate, for plug-ins that tick (tweens).</summary>
 		public static event Action FrameTick;
@@ -40,15 +39,11 @@ namespace UnityEngine
 			foreach (var b in Behaviours()) if (b.m_started && Live(b)) Messages.Send(b, "LateUpdate");
 			FrameTick?.Invoke();
 			Coroutines.Resume(Coroutines.Phase.EndOfFrame);
-			foreach (var a in s_endOfFrame.ToList()) { s_endOfFrame.Remove(a); a(); }
 			RunDestroyQueue();
 			SceneManagement.SceneManager.ProcessPending();
 			Application.EndFrame(Behaviours());
 			Input.EndFrame();
 		}
-
-		/// <summary>Runs frames.</summary>
-		public static void Step(int frames) { for (int i = 0; i < frames; i++) Step(); }
 
 		/// <summary>Forgets every object and scene, for a fresh run (tests).</summary>
 		public static void Reset()
@@ -56,15 +51,12 @@ namespace UnityEngine
 			foreach (var go in s_objects.ToList()) if (!go.m_destroyed) DestroyTree(go, false);
 			s_objects.Clear();
 			s_destroyQueue.Clear();
-			s_endOfFrame.Clear();
 			Coroutines.Clear();
 			SceneManagement.SceneManager.Reset();
 			Time.Reset();
 			Input.Reset();
 			Application.Reset();
 		}
-
-		internal static void AtEndOfFrame(Action a) { s_endOfFrame.Add(a); }
 
 		// ---- the host's scene table ----
 
@@ -115,6 +107,9 @@ namespace UnityEngine
 			foreach (var t in root.transform.SelfAndDescendants()) d[t.gameObject] = t.gameObject.activeInHierarchy;
 			return d;
 		}
+
+		/// <summary>The states before a tree comes into a scene for the first time: none of it was active.</summary>
+		internal static readonly Dictionary<GameObject, bool> NoneActive = new Dictionary<GameObject, bool>();
 
 		internal static void ApplyActivation(GameObject root, Dictionary<GameObject, bool> before)
 		{

@@ -98,7 +98,7 @@ namespace UnityEngine
 			var c = GetComponentNoCreate(type);
 			// The bundled add-on's controllers are in no scene: the add-on adds them to the screens itself, and the
 			// screens ask for them before it has, expecting none.
-			if (c == null && Wired && Wiring.CanMake(type) && type.Namespace != "UIMod.Components") c = AddComponent(Wiring.ConcreteType(type));
+			if (c == null && Wired && Wiring.CanMake(type) && type.Namespace != "UIMod.Components") c = AddComponent(type);
 			return c;
 		}
 

@@ -36,7 +36,6 @@ namespace UnityEngine.SceneManagement
 		readonly SceneData m_data;
 		internal Scene(SceneData data) { m_data = data; }
 		public string name { get { return m_data?.Name; } }
-		public bool IsValid() { return m_data != null; }
 	}
 
 	public static class SceneManager
@@ -81,8 +80,6 @@ namespace UnityEngine.SceneManagement
 		}
 
 		internal static void Register(string name, Action build) { s_table[name] = build; }
-
-		internal static bool IsRegistered(string name) { return s_table.ContainsKey(name); }
 
 		internal static Component FindRoot(Type type)
 		{
@@ -139,13 +136,8 @@ namespace UnityEngine.SceneManagement
 				BuildingScene = null;
 			}
 			var roots = Engine.LiveObjects().Where(o => o.m_scene == data && o.transform.parent == null).ToList();
-			var states = roots.Select(r => Engine.ActiveStates(r)).ToList();
 			data.Loaded = true;
-			for (int i = 0; i < roots.Count; i++)
-			{
-				foreach (var k in states[i].Keys.ToList()) states[i][k] = false;
-				Engine.ApplyActivation(roots[i], states[i]);
-			}
+			foreach (var root in roots) Engine.ApplyActivation(root, Engine.NoneActive);
 			sceneLoaded?.Invoke(new Scene(data), mode);
 		}
 

@@ -41,7 +41,6 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> s_down = new HashSet<KeyCode>(), s_held = new HashSet<KeyCode>(), s_up = new HashSet<KeyCode>();
 		static readonly HashSet<string> s_buttonsDown = new HashSet<string>(), s_buttonsHeld = new HashSet<string>();
 		static readonly Dictionary<string, float> s_axes = new Dictionary<string, float>();
-		static readonly HashSet<int> s_mouse = new HashSet<int>();
 
 		/// <summary>Host: presses a key for the next frame (down this frame, up the frame after).</summary>
 		public static void Press(KeyCode key) { s_down.Add(key); s_held.Add(key); }
@@ -52,16 +51,13 @@ namespace UnityEngine
 		/// <summary>Host: holds an axis ("Horizontal", "Vertical"...) at a value for the next frame.</summary>
 		public static void SetAxis(string axis, float value) { s_axes[axis] = value; }
 
-		/// <summary>Host: presses a mouse button for the next frame.</summary>
-		public static void PressMouse(int button) { s_mouse.Add(button); }
-
 		internal static void EndFrame()
 		{
 			s_up.Clear();
 			s_up.UnionWith(s_held);
 			s_down.Clear(); s_held.Clear();
 			s_buttonsDown.Clear(); s_buttonsHeld.Clear();
-			s_axes.Clear(); s_mouse.Clear();
+			s_axes.Clear();
 		}
 
 		internal static void Reset() { EndFrame(); s_up.Clear(); }
@@ -73,10 +69,11 @@ namespace UnityEngine
 		public static bool GetButtonDown(string name) { return s_buttonsDown.Contains(name); }
 		public static float GetAxis(string name) { return GetAxisRaw(name); }
 		public static float GetAxisRaw(string name) { return s_axes.TryGetValue(name, out var v) ? v : 0f; }
-		public static bool GetMouseButton(int button) { return s_mouse.Contains(button); }
-		public static bool GetMouseButtonDown(int button) { return s_mouse.Contains(button); }
-		public static bool anyKey { get { return s_held.Count > 0 || s_buttonsHeld.Count > 0 || s_mouse.Count > 0; } }
-		public static bool anyKeyDown { get { return s_down.Count > 0 || s_buttonsDown.Count > 0 || s_mouse.Count > 0; } }
+		/// <summary>No pointer is here: the start clicks through the event system instead.</summary>
+		public static bool GetMouseButton(int button) { return false; }
+		public static bool GetMouseButtonDown(int button) { return false; }
+		public static bool anyKey { get { return s_held.Count > 0 || s_buttonsHeld.Count > 0; } }
+		public static bool anyKeyDown { get { return s_down.Count > 0 || s_buttonsDown.Count > 0; } }
 		public static Vector3 mousePosition { get { return Vector3.zero; } }
 		public static int touchCount { get { return 0; } }
 		public static bool touchSupported { get { return false; } }

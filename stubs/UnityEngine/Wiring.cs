@@ -35,8 +35,6 @@ namespace UnityEngine
 			return typeof(Component).IsAssignableFrom(type) && !type.IsAbstract && !type.IsInterface && !type.ContainsGenericParameters;
 		}
 
-		internal static Type ConcreteType(Type type) { return type; }
-
 		/// <summary>A blank object of the scene, made where Unity would have found one.</summary>
 		internal static GameObject Placeholder(string name, Transform parent)
 		{
@@ -102,7 +100,7 @@ namespace UnityEngine
 
 		internal static bool IsProjectStruct(Type t) { return t.IsValueType && !t.IsPrimitive && !t.IsEnum && t.IsSerializable && t.Assembly != typeof(Object).Assembly && t.Assembly != typeof(object).Assembly; }
 
-		static bool IsList(Type t) { return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>); }
+		internal static bool IsList(Type t) { return t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>); }
 
 		static object AtPath(Type type, string path, GameObject owner)
 		{
@@ -141,11 +139,7 @@ namespace UnityEngine
 				if (!CanMake(type)) return null;
 				return Placeholder(name, owner.transform).GetComponent(type);
 			}
-			if (typeof(ScriptableObject).IsAssignableFrom(type)) return type.IsAbstract ? null : ScriptableObject.CreateInstance(type);
-			if (type.IsAbstract) return null;
-			var asset = (Object)Activator.CreateInstance(type, true);
-			asset.name = name;
-			return asset;
+			return Resources.Blank(name, type);
 		}
 	}
 
@@ -182,9 +176,7 @@ namespace UnityEngine
 				if (kv.Value is Component c && !(c is Transform)) Wiring.InitSerializedFields(c, c.gameObject);
 			}
 			if (parent != null) root.transform.SetParent(parent, worldPositionStays);
-			var before = Engine.ActiveStates(root);
-			foreach (var t in root.transform.SelfAndDescendants()) before[t.gameObject] = false;
-			Engine.ApplyActivation(root, before);
+			Engine.ApplyActivation(root, Engine.NoneActive);
 			return (Object)map[original];
 		}
 
@@ -248,7 +240,7 @@ namespace UnityEngine
 				for (int i = 0; i < arr.Length; i++) a.SetValue(CopyValue(arr.GetValue(i), map, depth + 1), i);
 				return a;
 			}
-			if (type.IsGenericType && type.GetGenericTypeDefinition() == typeof(List<>))
+			if (Wiring.IsList(type))
 			{
 				var l = (IList)Activator.CreateInstance(type);
 				foreach (var e in (IList)v) l.Add(CopyValue(e, map, depth + 1));

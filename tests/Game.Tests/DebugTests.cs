@@ -11,15 +11,11 @@ using Program = Player.Program;
 
 namespace Game.Tests
 {
+    using static TestHost;
+
     /// <summary>The debug screens of a debug build: the jumps, the flag and save editors, the scenario picker.</summary>
     public class DebugTests
     {
-        /// <summary>
-        /// A fresh game in this process brought up to its title as the start does, the node graph started anew
-        /// (RootManager keeps it in statics) and the debug window closed.
-        /// </summary>
-        static GameDatas AtTitle(bool debugBuild, string assets = null) { return TestHost.AtTitle(debugBuild, assets); }
-
         static string Scene { get { return SceneManager.GetSceneAt(0).name; } }
 
         [Fact]

@@ -10,17 +10,11 @@ using Program = Player.Program;
 
 namespace Game.Tests
 {
+    using static TestHost;
+
     /// <summary>The title's extras (CG gallery, music room, scene replay) and trophy list, on the tables the game ships.</summary>
     public class ExtrasAndTrophyTests
     {
-        /// <summary>
-        /// A fresh game in this process, brought up to its title as the start does, the node graph started anew
-        /// (RootManager keeps it in statics).
-        /// </summary>
-        static GameDatas AtTitle() { return TestHost.AtTitle(); }
-
-        static string Shown(string path) { return TestHost.Shown(path); }
-
         static string Scene { get { return SceneManager.GetActiveScene().name; } }
 
         [Fact]

@@ -12,6 +12,8 @@ using Program = Player.Program;
 
 namespace Game.Tests
 {
+    using static TestHost;
+
     /// <summary>The save screen (save, load, pages, delete, quick save and load) and the options, through their screens.</summary>
     public class SaveLoadAndOptionTests
     {
@@ -45,8 +47,6 @@ namespace Game.Tests
         }
 
         static string Scene { get { return SceneManager.GetSceneAt(0).name; } }
-
-        static string Shown(string path) { return TestHost.Shown(path); }
 
         static bool Asking { get { return DialogControl.isDialog; } }
 

@@ -10,14 +10,11 @@ using Program = Player.Program;
 
 namespace Game.Tests
 {
+    using static TestHost;
+
     /// <summary>The title's new game, its setup screen and the story player, on the data the game ships.</summary>
     public class TitleAndStoryTests
     {
-        /// <summary>A fresh game in this process, brought up to its title as the start does.</summary>
-        static GameDatas AtTitle() { return TestHost.AtTitle(); }
-
-        static string Shown(string path) { return TestHost.Shown(path); }
-
         const string Window = "avgPrefab/UiControl/WindowHandler/m_CanvasText";
 
         [Fact]

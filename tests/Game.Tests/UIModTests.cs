@@ -16,6 +16,8 @@ using Program = Player.Program;
 
 namespace Game.Tests
 {
+    using static TestHost;
+
     /// <summary>
     /// The UIMod add-on in the running game: its settings file beside the game's data folder, its keys in the
     /// story, and what its add-ons show on the screens that create them, computed from the game's data.
@@ -45,8 +47,6 @@ namespace Game.Tests
             Program.Settle(600);
             return game;
         }
-
-        static string Shown(string path) { return TestHost.Shown(path); }
 
         /// <summary>The pointer moves onto the object: the enter event goes to it and to the objects above it, as Unity sends it.</summary>
         static void Hover(GameObject target)
