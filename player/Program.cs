@@ -113,16 +113,23 @@ namespace Player
         /// <summary>Clicks the named object (a name or path), as the pointer would: its click handlers get the event.</summary>
         public static void Click(string path)
         {
-            var go = GameObject.Find(path);
+            var go = Find(path);
             var data = new PointerEventData(EventSystem.current) { button = PointerEventData.InputButton.Left };
             if (!ExecuteEvents.Execute(go, data, ExecuteEvents.pointerClickHandler)) throw new ArgumentException("nothing to click on " + path);
         }
 
-        /// <summary>Calls a public method on the first live, active component of the named type.</summary>
+        static GameObject Find(string path) { return GameObject.Find(path) ?? throw new ArgumentException("no object " + path); }
+
+        /// <summary>
+        /// Calls a public method on the first live, active component of the named type, or on that component of the
+        /// object named before a colon ("Path:Type").
+        /// </summary>
         public static object Call(string typeName, string method, params string[] args)
         {
-            var target = UnityEngine.Object.FindObjectsOfType<Component>()
-                .FirstOrDefault(c => c.GetType().Name == typeName || c.GetType().FullName == typeName)
+            var at = typeName.LastIndexOf(':');
+            var components = at < 0 ? UnityEngine.Object.FindObjectsOfType<Component>() : Find(typeName.Substring(0, at)).GetComponents<Component>();
+            typeName = typeName.Substring(at + 1);
+            var target = components.FirstOrDefault(c => c.GetType().Name == typeName || c.GetType().FullName == typeName)
                 ?? throw new ArgumentException("no live " + typeName);
             var m = target.GetType().GetMethods(BindingFlags.Public | BindingFlags.Instance)
                 .FirstOrDefault(x => x.Name == method && Fits(x.GetParameters(), args))
@@ -150,12 +157,17 @@ namespace Player
         }
 
         /// <summary>
-        /// A handler's button event is made with the button index given; an event-system event selects the object
-        /// named, as clicking it would.
+        /// A handler's button event is made with the button index given, or from the object named: that object and its
+        /// button index, as its button would send it; an event-system event selects the object named, as clicking it would.
         /// </summary>
         static object Convert(string s, Type t)
         {
-            if (t == typeof(CoreSystem.coreButtonEventData)) return new CoreSystem.coreButtonEventData(null, int.Parse(s));
+            if (t == typeof(CoreSystem.coreButtonEventData))
+            {
+                if (int.TryParse(s, out var index)) return new CoreSystem.coreButtonEventData(null, index);
+                var button = Find(s);
+                return new CoreSystem.coreButtonEventData(button, button.GetComponents<CoreSystem.coreExpanderEventBase>().Select(e => e.buttonIndex).DefaultIfEmpty(-1).First());
+            }
             if (t == typeof(BaseEventData))
             {
                 EventSystem.current.SetSelectedGameObject(GameObject.Find(s));

@@ -282,11 +282,12 @@ namespace Player
             foreach (var path in new[] { "buttom/back/Medallionz" }.Concat(Enumerable.Range(0, 40).Select(i => "List/Medallion" + i)))
             {
                 var medal = list.transform.Find(path).gameObject;
-                Expander<coreToggleExpander, Toggle>(medal, path.StartsWith("List") ? int.Parse(path.Substring(14)) : -1);
+                int index = path.StartsWith("List") ? int.Parse(path.Substring(14)) : -1;
+                Expander<coreToggleExpander, Toggle>(medal, index);
                 medal.AddComponent<valueStaControl>().fix = "{1}";
                 var block = medal.AddComponent<MedallionBlockHandler>();
                 Set(block, "_infoCallback", ((Component)info).gameObject);
-                foreach (var side in new[] { "panel/ButtonL", "panel/ButtonR" }) Expander<coreToggleExpander, Toggle>(medal.transform.Find(side).gameObject, 0);
+                foreach (var side in new[] { "panel/ButtonL", "panel/ButtonR" }) Expander<coreToggleExpander, Toggle>(medal.transform.Find(side).gameObject, index);
             }
         }
 
@@ -326,6 +327,9 @@ namespace Player
             view.sizeDelta = new Vector2(size.x * perLine, size.y * lines);
             var prefab = Engine.CreateObject(row, components);
             prefab.transform.SetParent(PrefabHolder(list.gameObject), false);
+            // the row's expander works its own button or toggle
+            foreach (var expander in prefab.GetComponents<coreButtonExpander>()) expander.SetControlComponents();
+            foreach (var expander in prefab.GetComponents<coreToggleExpander>()) expander.SetControlComponents();
             Set(list, "_targetRect", view);
             Set(list, "_targetList", (RectTransform)view.Find("List"));
             Set(list, "_Prefab", prefab);
@@ -335,11 +339,12 @@ namespace Player
             return prefab;
         }
 
-        /// <summary>An expander on its own selectable (as its editor tool sets it), with its index.</summary>
+        /// <summary>An expander on its own selectable, taking clicks (as its editor tool sets it), with its index.</summary>
         static TExpander Expander<TExpander, TSelectable>(GameObject go, int index) where TExpander : coreExpanderBase<TSelectable> where TSelectable : Selectable
         {
             var expander = go.AddComponent<TExpander>();
             expander.SetControlComponents();
+            expander.enableClick = true;
             expander.buttonIndex = index;
             return expander;
         }

@@ -161,7 +161,7 @@ namespace Player
                 foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
                 {
                     var attr = f.GetCustomAttributes(true).FirstOrDefault(a => a.GetType().Name == "CheckComponentAttribute");
-                    if (attr == null || f.GetValue(c) != null) continue;
+                    if (attr == null) continue;
                     var path = (string)attr.GetType().GetProperty("path").GetValue(attr);
                     var go = c.transform.Find(path).gameObject;
                     f.SetValue(c, f.FieldType == typeof(GameObject) ? go : (object)go.GetComponent(f.FieldType));

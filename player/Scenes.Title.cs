@@ -25,7 +25,7 @@ namespace Player
                     toggle.transform.Find("Label").gameObject.AddComponent<UnityEngine.UI.Text>().text = HDDataSetDef.STRDIFFICULTY[i];
                 }
             });
-            Engine.RegisterPrefab("DefaultDialogPrefab", go => go.AddComponent<DialogControl>());
+            Engine.RegisterPrefab("DefaultDialogPrefab", go => ModalCheckedFields(go.AddComponent<DialogControl>()));
             Engine.RegisterPrefab("DefaultHelpPrefab", go => go.AddComponent<HelpControl>());
             Engine.RegisterPrefab("DebugCanvasScenePrefab", DebugCanvas);
         }

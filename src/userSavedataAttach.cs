@@ -2,8 +2,9 @@ using System;
 
 /// <summary>
 /// A save slot's details, stored beside the save and shown by the save screen without loading it.
-/// values: 0 stage, 1 turn, 2 day, 3 clears, 4 difficulty name, 5 difficulty stars, 6-9 the four
-/// resources, 10 law, 11 chaos, 12 ruin, 13 mission, 14 memo, 15 week, 16 mask icon (none), 17 r18 mode.
+/// values: 0 stage, 1 turn (as the map shows it: turns and missions), 2 day, 3 clears, 4 difficulty name,
+/// 5 difficulty stars, 6-9 the four resources, 10 law, 11 chaos, 12 ruin, 13 mission, 14 memo, 15 week,
+/// 16 mask icon (none), 17 r18 mode.
 /// </summary>
 [Serializable]
 public class userSavedataAttach
@@ -22,7 +23,7 @@ public class userSavedataAttach
 		saveTime = DateTime.Now.ToString("yyyy/MM/dd HH:mm");
 		playTime = init ? 0 : g.gamePlayTimes + (DateTime.Now - g.startPlayTimes).Ticks;
 		values = new object[] {
-			game.stage, game.turn, game.Day, game.clear,
+			game.stage, game.turn + game.missions, game.Day, game.clear,
 			HDDataSetDef.STRDIFFICULTY[game.difficulty], game.difficulty2,
 			force.resource[0].now, force.resource[1].now, force.resource[2].now, force.resource[3].now,
 			game.law, game.chaos, game.ruin, game.mission, string.Empty,

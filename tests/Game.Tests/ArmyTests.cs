@@ -133,7 +133,7 @@ namespace Game.Tests
             Frames();
             Assert.Equal(1, sword.max);
             Assert.Equal(50, user.forceData.resource[3].now);
-            Assert.Contains("Dialog/m_Text: Not enough funds.", Shown());
+            Assert.Contains("Dialog/Back/Panel/Text: Not enough funds.", Shown());
             Yes();
 
             Find<EquiplistHandler>().OnSelect(new coreButtonEventData(null, 0));
@@ -172,7 +172,7 @@ namespace Game.Tests
             Find<ResearchConformtControl>().OnExec(new coreButtonEventData(null, 0));
             Frames();
             Assert.Equal(0, cell.level);
-            Assert.Contains("Dialog/m_Text: Not enough resources.", Shown());
+            Assert.Contains("Dialog/Back/Panel/Text: Not enough resources.", Shown());
             Yes();
 
             Funds(cell.GetPay());
@@ -201,7 +201,7 @@ namespace Game.Tests
             investment.OnRankUp(new coreButtonEventData(null, 0));
             Frames();
             Assert.Equal(1, city.rank);
-            Assert.Contains("Dialog/m_Text: Not enough resources.", Shown());
+            Assert.Contains("Dialog/Back/Panel/Text: Not enough resources.", Shown());
             Yes();
             Funds(city.next);
             investment.OnRankUp(new coreButtonEventData(null, 0));
@@ -235,7 +235,7 @@ namespace Game.Tests
             Assert.Equal(4, medals[1]);
             Assert.Equal(1, medals[0]);
             Assert.Equal(100 - 4 * user.medalData[1].price, user.forceData.resource[2].now);
-            Assert.Contains("Dialog/m_Text: Not enough blank medallions.", Shown());
+            Assert.Contains("Dialog/Back/Panel/Text: Not enough blank medallions.", Shown());
             Yes();
             shop.OnSetCountPer("count", 0);
             shop.OnCloseClick(new coreButtonEventData());
@@ -265,7 +265,7 @@ namespace Game.Tests
             treatment.OnDivHealthUp(new coreButtonEventData(null, 0));
             Frames();
             Assert.Equal(unit.hp.max - 100, unit.hp.now);
-            Assert.Contains("Dialog/m_Text: Not enough funds.", Shown());
+            Assert.Contains("Dialog/Back/Panel/Text: Not enough funds.", Shown());
             Yes();
 
             treatment.OnSetHealthPar("TParButton", 1);

@@ -63,7 +63,7 @@ namespace Game.Tests
 
             Program.Run("call MenuHandler OnManuScene 9");
             Program.Run("call SaveLoadControl OnSaveLoad 1");
-            Assert.Equal("Save to this slot?", Shown("Dialog/m_Text"));
+            Assert.Equal("Save to this slot?", Shown("Dialog/Back/Panel/Text"));
             Yes();
             Assert.True(File.Exists(Path.Combine(game.dirName, "userdata1.dat")));
             Assert.Equal("Mission Select", Shown("SaveLoad/Panel/ListPanel/saveload_1/TextTitle"));
@@ -85,6 +85,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASlotShowsTheTurnAsTheMapCountsItAndTheConfirmedDialogCloses()
+        {
+            var game = AtTitle();
+            ToMissionSelect();
+            game.userData.gameData.turn = 2;
+            game.userData.gameData.missions = 1;
+
+            Program.Run("call MenuHandler OnManuScene 9");
+            Program.Run("call SaveLoadControl OnSaveLoad 1");
+            Yes();
+            Assert.Null(Shown("Dialog/Back/Panel/Text"));
+            Assert.Equal("3", Shown("SaveLoad/Panel/ListPanel/saveload_1/panel/Turn"));
+        }
+
+        [Fact]
         public void TheQuickSlotFromTheStrategyMenuRefusesToLoadUntilAQuickSaveFillsIt()
         {
             var game = AtTitle();
@@ -96,13 +111,13 @@ namespace Game.Tests
             Assert.Null(game.savedataList[0]);
 
             Program.Run("call MenuHandler OnManuScene 11");
-            Assert.Equal("Quick save?", Shown("Dialog/m_Text"));
+            Assert.Equal("Quick save?", Shown("Dialog/Back/Panel/Text"));
             Yes();
             Assert.Equal("Mission Select", game.savedataList[0].datas.name);
             game.userData.Flags[30] = 7;
 
             Program.Run("call MenuHandler OnManuScene 12");
-            Assert.Equal("Quick load?", Shown("Dialog/m_Text"));
+            Assert.Equal("Quick load?", Shown("Dialog/Back/Panel/Text"));
             Yes();
             Assert.Equal(scene, Scene);
             Assert.Equal(2, GameDatas.Instance.userData.Flags[30]);
@@ -130,7 +145,7 @@ namespace Game.Tests
             var control = UnityEngine.Object.FindObjectOfType<SaveLoadControl>();
             control.OnDeletSaveLoad(new coreButtonEventData(null, null, new PointerEventData(EventSystem.current), 3));
             Program.Settle(300);
-            Assert.Equal("Delete this save?", Shown("Dialog/m_Text"));
+            Assert.Equal("Delete this save?", Shown("Dialog/Back/Panel/Text"));
             Yes();
             Assert.False(File.Exists(Path.Combine(game.dirName, "userdata23.dat")));
             Assert.Null(game.savedataList[23]);
@@ -165,7 +180,7 @@ namespace Game.Tests
             // The quit asks first; the settings are written once it is confirmed.
             Program.Run("call OptionControl Hide");
             Program.Run("call TitleControl onQuit");
-            Assert.Equal("Quit the game?", Shown("Dialog/m_Text"));
+            Assert.Equal("Quit the game?", Shown("Dialog/Back/Panel/Text"));
             Yes();
             Assert.True(Application.QuitRequested);
 
@@ -213,7 +228,7 @@ namespace Game.Tests
             ToPrologue();
             Program.Run("call AvgUiControl OnOptionShow");
             Program.Run("call OptionControl OnTitleGobback");
-            Assert.Equal("Return to the title screen?", Shown("Dialog/m_Text"));
+            Assert.Equal("Return to the title screen?", Shown("Dialog/Back/Panel/Text"));
             Yes();
             Assert.Equal("TitleScene", Scene);
         }
