@@ -327,9 +327,6 @@ namespace Player
             view.sizeDelta = new Vector2(size.x * perLine, size.y * lines);
             var prefab = Engine.CreateObject(row, components);
             prefab.transform.SetParent(PrefabHolder(list.gameObject), false);
-            // the row's expander works its own button or toggle
-            foreach (var expander in prefab.GetComponents<coreButtonExpander>()) expander.SetControlComponents();
-            foreach (var expander in prefab.GetComponents<coreToggleExpander>()) expander.SetControlComponents();
             Set(list, "_targetRect", view);
             Set(list, "_targetList", (RectTransform)view.Find("List"));
             Set(list, "_Prefab", prefab);

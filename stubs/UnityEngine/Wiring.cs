@@ -134,7 +134,8 @@ namespace UnityEngine
 			if (type == typeof(GameObject)) return Placeholder(name, owner.transform);
 			if (typeof(Component).IsAssignableFrom(type))
 			{
-				var root = SceneManagement.SceneManager.FindRoot(type);
+				// the object's own control (an expander's button, say) before any other of the scene
+				var root = owner.GetComponentNoCreate(type) ?? SceneManagement.SceneManager.FindRoot(type);
 				if (root != null) return root;
 				if (!CanMake(type)) return null;
 				return Placeholder(name, owner.transform).GetComponent(type);
