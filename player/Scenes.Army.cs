@@ -336,11 +336,13 @@ namespace Player
             return prefab;
         }
 
-        /// <summary>An expander on its own selectable, taking clicks (as its editor tool sets it), with its index.</summary>
+        /// <summary>
+        /// An expander taking clicks (as its editor tool sets it), with its index; the engine stand-in wires it to its own
+        /// selectable.
+        /// </summary>
         static TExpander Expander<TExpander, TSelectable>(GameObject go, int index) where TExpander : coreExpanderBase<TSelectable> where TSelectable : Selectable
         {
             var expander = go.AddComponent<TExpander>();
-            expander.SetControlComponents();
             expander.enableClick = true;
             expander.buttonIndex = index;
             return expander;
