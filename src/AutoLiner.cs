@@ -51,6 +51,7 @@ public class AutoLiner : ComponentsBase
 
         // A null result hides the line instead of leaving stale points.
         if (pos != null) {
+            line.positionCount = pos.Length;
             line.SetPositions(pos);
             line.enabled = true;
         }

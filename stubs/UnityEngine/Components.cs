@@ -43,6 +43,7 @@ namespace UnityEngine
 		Vector3[] m_positions = new Vector3[0];
 		public Color startColor { get; set; } = Color.white;
 		public Color endColor { get; set; } = Color.white;
+		public int positionCount { get { return m_positions.Length; } set { System.Array.Resize(ref m_positions, value); } }
 		public void SetPositions(Vector3[] positions) { m_positions = (Vector3[])positions.Clone(); }
 	}
 
