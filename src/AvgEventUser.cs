@@ -1708,7 +1708,7 @@ public class AvgEventUser : coreEventClassBase {
 	public int checkSystemScenarioLog()
 	{
 		//シーン確認
-		if(m_type == EventType.Start && !_avgDataUser.CheckSceneLog(m_option[0]))
+		if(m_type == EventType.Start && _systemData.avgDataControl.GetSceneLogCheck(m_option[0]))
 		{
 			return 0;
 		}
