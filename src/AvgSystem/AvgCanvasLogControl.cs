@@ -155,7 +155,7 @@ namespace AvgSystem{
             cnt = cnt>=0?cnt:0;
             cnt = cnt<backLog.Count?cnt:(backLog.Count-1);
             for(int i = 0,j=cnt;i<m_logPanels.Length-1;i++,j--) {
-                if(backLog.Count > i) {
+                if(j >= 0) {
                     m_logPanels[i].GetComponent<AvgLogPanelHandler>().SetLogView(backLog[j]);
                     m_logPanels[i].SetActive(true);
                 } else {
@@ -167,7 +167,7 @@ namespace AvgSystem{
             float lp = m_logPanels[0].GetComponent<RectTransform>().anchoredPosition.y;
             if(lp < 0 && cnt > 9) {
                 m_logPanels[9].GetComponent<AvgLogPanelHandler>().SetLogView(backLog[cnt-9]);
-            } else if(lp > 0 && backLog.Count > 0) {
+            } else if(lp > 0 && cnt+1 < backLog.Count) {
                 m_logPanels[9].GetComponent<AvgLogPanelHandler>().SetLogView(backLog[cnt+1]);
             }
             // The content height grows by one row per entry, which gives the scrollbar its range.
