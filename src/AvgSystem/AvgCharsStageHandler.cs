@@ -129,7 +129,7 @@ namespace AvgSystem
 			}
 			for (int ii = 0; ii < spbl.Count; ii++)
 			{
-				if (!spbl[ii])
+				if (!spbl[ii] && m_subSprites[ii] != null)
 				{
 					m_subSprites[ii].spriteRenderer.sprite = null;
 					m_subSprites[ii].spriteRenderer.enabled = false;
