@@ -328,7 +328,6 @@ namespace AvgSystem
 				// The chosen label is set before onCutsEnd, so cutsNext seeks to it and replaces
 				// the incremented indexNum.
 				controlData.jumplabel = enableSelectors[n].jumplabel;
-				controlData.indexNum++;
 				if (stage.preEvent != null) {
 					executeEvent(stage.preEvent, coreEventClassBase.EventType.Select, n);
 				}
@@ -973,6 +972,7 @@ namespace AvgSystem
 
 			//シーン終了
 			if (controlData.jumplabel == "scene") {
+				controlData.jumplabel = string.Empty;
 				UnityEngine.SceneManagement.SceneManager.LoadScene(controlData.filename);
 				yield break;
 			}
@@ -1045,7 +1045,9 @@ namespace AvgSystem
 			// cutsStart loads the new file and clamps that index.
 			if (!string.IsNullOrEmpty(controlData.jumplabel)) {
 				controlData.indexNum = seekLabelIndex(controlData.jumplabel);
-				controlData.jumplabel = string.Empty;
+				if (controlData.jumplabel != "scene" || string.IsNullOrEmpty(controlData.jumpfile)) {
+					controlData.jumplabel = string.Empty;
+				}
 			}
 			if (!string.IsNullOrEmpty(controlData.jumpfile)) {
 				controlData.filename = controlData.jumpfile;
