@@ -356,7 +356,7 @@ namespace AvgSystem
                     GameObject.DestroyImmediate(clone);
                     clone = null;
                 }
-                else if (Path.GetFileNameWithoutExtension(dt.image) + "(clone)" != clone.name)
+                else if (Path.GetFileNameWithoutExtension(dt.image) + "(Clone)" != clone.name)
                 {
                     GameObject.DestroyImmediate(clone);
                     go = BinaryLoad.Load<GameObject>(dt.image + ".prefab", md);
