@@ -642,13 +642,13 @@ namespace AvgSystem
                             addCtrl.lights.spotL.color          = new ColorSerializer(col[0], col[1], col[2], 1);
                         }
                         if(parse[4] != "null" && parse[4] != "*")
-                            addCtrl.lights.point.range          = float.Parse(parse[4]);
+                            addCtrl.lights.spotL.range          = float.Parse(parse[4]);
                         if(parse[5] != "null" && parse[5] != "*"){
                             float[] rot                         = getXparse(parse[5]);
                             addCtrl.lights.spotL.rotation       = new Vector3Serializer(rot[0], rot[1], rot[2]);
                         }
                         if(parse[6] != "null" && parse[6] != "*")
-                            addCtrl.lights.point.angle          = float.Parse(parse[6]);
+                            addCtrl.lights.spotL.angle          = float.Parse(parse[6]);
                         break;
                     case "SpotLightRight":
                         if(parse[1] == null){
@@ -667,13 +667,13 @@ namespace AvgSystem
                             addCtrl.lights.spotR.color          = new ColorSerializer(col[0], col[1], col[2], 1);
                         }
                         if(parse[4] != "null" && parse[4] != "*")
-                            addCtrl.lights.point.range          = float.Parse(parse[4]);
+                            addCtrl.lights.spotR.range          = float.Parse(parse[4]);
                         if(parse[5] != "null" && parse[5] != "*"){
                             float[] rot                         = getXparse(parse[5]);
                             addCtrl.lights.spotR.rotation       = new Vector3Serializer(rot[0], rot[1], rot[2]);
                         }
                         if(parse[6] != "null" && parse[6] != "*")
-                            addCtrl.lights.point.angle          = float.Parse(parse[6]);
+                            addCtrl.lights.spotR.angle          = float.Parse(parse[6]);
                         break;
 
                     case "FixImage":
@@ -1141,9 +1141,9 @@ namespace AvgSystem
                     if(string.IsNullOrEmpty(cut.jumplabel) == false)
                         data.Add(string.Format("\tJumpLabel {0}", cut.jumplabel));
                     if (cut.preWait != 0)
-                        data.Add(string.Format("\tPreWait {0}f", cut.preWait));
+                        data.Add(string.Format("\tPreWait {0}", cut.preWait));
                     if (cut.postWait != 0)
-                        data.Add(string.Format("\tPostWait {0}f", cut.postWait));
+                        data.Add(string.Format("\tPostWait {0}", cut.postWait));
                 }
                 if (etco)
                 {
