@@ -201,10 +201,13 @@ namespace AvgSystem
                 {
                     if (s.IndexOf("LINE") != -1 && stack.Count== 0)
                     {
-                        var tags = new string[2];
-                        string m = tags[1].Trim();
-                        stack.Add(m);
-                        continue;
+                        var tags = GetXmlTags(s, new Regex(@"<\?LINE\s+(.+)\s*\?>"));
+                        if (tags.Length != 0)
+                        {
+                            string m = tags[1].Trim();
+                            stack.Add(m);
+                            continue;
+                        }
                     }
 
                 }
