@@ -4693,14 +4693,14 @@ namespace BattleSystem
             }
             // Heals from the attack reduce the counter damage taken.
             CounterDmg -= healDmg;
-            if (dc[0].panelDef.FindIndex(a => a == "J010") == -1 || dc[0].panelDef.FindIndex(a => a == "J016") == -1)
+            if (dc[0].panelDef.FindIndex(a => a == "J010") == -1 && dc[0].panelDef.FindIndex(a => a == "J016") == -1)
             {
                 divFrom.force += forceUD[0];
             }
-            if (ac.panelDef.FindIndex(a => a == "J010") == -1 || ac.panelDef.FindIndex(a => a == "J016") == -1)
+            if (ac.panelDef.FindIndex(a => a == "J010") == -1 && ac.panelDef.FindIndex(a => a == "J016") == -1)
             {
                 divTo.force += forceUD[1];
-                if (dc[0].panelDef.FindIndex(a => a == "J010") == -1 || dc[0].panelDef.FindIndex(a => a == "J016") == -1)
+                if (dc[0].panelDef.FindIndex(a => a == "J010") == -1 && dc[0].panelDef.FindIndex(a => a == "J016") == -1)
                 {
                     divTo.force -= forceUD[2];
                 }
