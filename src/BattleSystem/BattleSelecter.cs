@@ -269,7 +269,7 @@ namespace BattleSystem
                     us[i] = unitdata.player[GetUnitIndex(divPlayer[0].divs[i].name)].unitDatas.name;
                     lv[i] = divPlayer[0].divs[i].level;
                     // 装備
-                    if (GetItemIndex(Equip0[i]) != -1)
+                    if (GetItemIndex(divPlayer[0].divs[i].items[0].ToString()) != -1)
                     {
                         // 存在するなら
                         eq0[i] = GameDatas.Instance.userData.itemDatas[GetItemIndex(divPlayer[0].divs[i].items[0].ToString())].name;
@@ -280,7 +280,7 @@ namespace BattleSystem
                             eq0[i] += "　";
                         }
                     }
-                    if (GetItemIndex(Equip1[i]) != -1)
+                    if (GetItemIndex(divPlayer[0].divs[i].items[1].ToString()) != -1)
                     {
                         // 存在するなら
                         eq1[i] = GameDatas.Instance.userData.itemDatas[GetItemIndex(divPlayer[0].divs[i].items[1].ToString())].name;
