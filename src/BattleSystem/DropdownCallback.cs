@@ -92,9 +92,9 @@ namespace BattleSystem
     }
     /// <summary>再生</summary>
     public void Play (int id) {
-      // Play takes a position in the current sort order, but the player is given that position
-      // directly, so under name sort the played effect may differ from the label shown.
-      model.GetComponent<UnitControl>().PlayEffect(1,id,null,new int[]{8});
+      // Play takes a position in the current sort order, and the player is given the effect's
+      // own index looked up from px at that position.
+      model.GetComponent<UnitControl>().PlayEffect(1,px[id].index,null,new int[]{8});
     }
     private void CameraMotion (float y,Vector3 r) {
       MainCamera.transform.DOMoveY(y,0.5f).SetEase(Ease.OutCubic);
