@@ -18,6 +18,8 @@ namespace BattleSystem
 
 		private List<GeographDataSet> geographDataSet = new List<GeographDataSet>();
 
+		private List<int> fieldIndices = new List<int>();
+
 		private void Start()
 		{
 			Init();
@@ -26,6 +28,7 @@ namespace BattleSystem
 		public void Init()
 		{
 			GetComponent<Dropdown>().options.Clear();
+			fieldIndices.Clear();
 			geographDataSet = BinaryLoad.ReadDataSet<GeographDataSet>();
 			int num = BS.time ? 100 : 0;
 			for (int i = num; i < num + 100; i++)
@@ -35,6 +38,7 @@ namespace BattleSystem
 				if (geographDataSet[i].name != string.Empty)
 				{
 					GetComponent<Dropdown>().options.Add(new Dropdown.OptionData($"[{i:000}]{geographDataSet[i].name}"));
+					fieldIndices.Add(i);
 				}
 			}
 			GetComponent<Dropdown>().RefreshShownValue();
@@ -42,9 +46,8 @@ namespace BattleSystem
 
 		public void OnValueChanged(int result)
 		{
-			// The option index is turned back into an entry number only by adding the block
-			// offset. This matches only when no entry before it in the block was left out.
-			result += (BS.time ? 100 : 0);
+			// The option index is turned back into the entry number recorded when the list was built.
+			result = fieldIndices[result];
 			BS.fields = result;
 			backs.sprite = BinaryLoad.LoadSprite("advBgs/" + geographDataSet[result].image[0], 0.5f, 0.5f, BinaryLoad.LoadType.Auto);
 		}
