@@ -350,7 +350,7 @@ namespace BattleSystem
 		}
 
 		/// <summary>
-		/// Decoded numbers are added to the existing lists. Every entry between slashes must parse
+		/// Decoded numbers are added to the existing lists. Every non-empty entry between slashes must parse
 		/// as an integer, or int.Parse throws.
 		/// </summary>
 		public void Decode(string[] _tag)
@@ -364,11 +364,11 @@ namespace BattleSystem
 					// Names are matched with Contains, so any key that includes "reward" or
 					// "totals" is taken.
 					if( q[0].Contains("reward") ) {
-						foreach(var o in q[1].Split('/')){
+						foreach(var o in q[1].Split(new char[]{'/'}, StringSplitOptions.RemoveEmptyEntries)){
 							reward.Add(int.Parse(o));
 						}
 					} else if( q[0].Contains("totals") ) {
-						foreach(var o in q[1].Split('/')){
+						foreach(var o in q[1].Split(new char[]{'/'}, StringSplitOptions.RemoveEmptyEntries)){
 							totals.Add(int.Parse(o));
 						}
 					}
