@@ -53,6 +53,7 @@ namespace BattleSystem
             name.Clear();
             value.Clear();
 
+            _options.Clear();
             Load(_tag);
 
             foreach (string option in _options)
@@ -62,7 +63,7 @@ namespace BattleSystem
                     string[] opt = option.Split('=');
                     if (opt[0].Contains("cell"))
                     {
-                        string[] cells = opt[1].Split('/');
+                        string[] cells = opt[1].Split(new char[] { '/' }, System.StringSplitOptions.RemoveEmptyEntries);
 
                         foreach (string c in cells)
                         {
