@@ -182,17 +182,17 @@ namespace BattleSystem{
 				if(s!=null){
 					string[]x=s.Split( '=');
 						// An empty list is encoded as "key=", and Splitting that gives one empty
-						// string: battles gets "" and the int lists throw in int.Parse.
+						// string: battles gets "" and the int lists drop empty parts.
 						if(x[0].Contains( "battles")	){foreach(string p in x[1].Split( '/')	){battles.Add(p);}}	else
 						if(x[0].Contains( "view")	)	view=int.Parse(x[1]);	else
-						if(x[0].Contains( "damages")){foreach(string p in x[1].Split( '/')	){damages.Add(int.Parse(p));}}	else
+						if(x[0].Contains( "damages")){foreach(string p in x[1].Split( new char[]{'/'}, StringSplitOptions.RemoveEmptyEntries)	){damages.Add(int.Parse(p));}}	else
 						if(x[0].Contains( "exp")	)	exp=int.Parse(x[1]);	else
 						if(x[0].Contains( "sale")	)	sale=int.Parse(x[1]);	else
 						if(x[0].Contains( "gold")	)	gold=int.Parse(x[1]);	else
 						if(x[0].Contains( "valor")	)	valor=int.Parse(x[1]);	else
 						if(x[0].Contains( "loyalty"))	loyalty=int.Parse(x[1]);	else
-							if(x[0].Contains( "score"))	{foreach(string p in x[1].Split( '/'))score.Add(int.Parse(p));}	else
-							if(x[0].Contains( "reward"))	{foreach(string p in x[1].Split( '/'))reward.Add(int.Parse(p));}	
+							if(x[0].Contains( "score"))	{foreach(string p in x[1].Split( new char[]{'/'}, StringSplitOptions.RemoveEmptyEntries))score.Add(int.Parse(p));}	else
+							if(x[0].Contains( "reward"))	{foreach(string p in x[1].Split( new char[]{'/'}, StringSplitOptions.RemoveEmptyEntries))reward.Add(int.Parse(p));}	
 					}
 			}
 		}
