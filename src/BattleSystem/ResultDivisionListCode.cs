@@ -93,9 +93,9 @@ namespace BattleSystem
                     }
                     else if (array[0].Contains("hp"))
                     {
-                        // An empty hp list encodes as "hp=". Splitting that gives one empty
-                        // string, and Int32.Parse throws on it.
-                        foreach(String item in array[1].Split(new Char[] { '/' }))
+                        // An empty hp list encodes as "hp=". Empty entries are skipped when
+                        // splitting, so that decodes to an empty list.
+                        foreach(String item in array[1].Split(new Char[] { '/' }, StringSplitOptions.RemoveEmptyEntries))
                         {
                             this.hp.Add(Int32.Parse(item));
                         }
