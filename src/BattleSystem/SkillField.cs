@@ -89,10 +89,10 @@ namespace BattleSystem
 			{
 				for(int j = 0;j < icon[i].skillIcon.Count;++j)
 				{
-					// Icons are destroyed but stay in the lists, so the lists still hold them
-					// after this.
+					// Icons are destroyed, then the lists are emptied.
 					icon[i].skillIcon[j].GetComponent<FieldIconControl>().Death();
 				}
+				icon[i].skillIcon.Clear();
 			}
 		}
 
