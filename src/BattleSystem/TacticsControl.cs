@@ -354,7 +354,7 @@ namespace BattleSystem
             if(dv.divs[num] != -1)
             {
                 UnitData ud = dv.unit[num];
-                TacticsDataSet tds = GameDatas.Instance.userData.tacticsDatas.Find((TacticsDataSet a) =>{ return a.id == ud.tactics[skill].id&&a.level <= ud.level; });
+                TacticsDataSet tds = skill < ud.tactics.Count ? GameDatas.Instance.userData.tacticsDatas.Find((TacticsDataSet a) =>{ return a.id == ud.tactics[skill].id&&a.level <= ud.level; }) : null;
                 // The unit icon is set before the null check, so a unit without a valid tactic
                 // still shows its icon until OnExit resets it.
                 icon.GetComponent<Image>().sprite = Resources.Load<Sprite>(ud.image1[4]);
