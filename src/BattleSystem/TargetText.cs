@@ -10,7 +10,7 @@ namespace BattleSystem {
         /// forever; the marker never stops while the object lives.
         /// </summary>
         void Start() {
-            gameObject.transform.DORotate(new Vector3(0, 0, -720), 1, RotateMode.Fast).SetEase(Ease.Linear).SetLoops(-1,LoopType.Restart);
+            gameObject.transform.DORotate(new Vector3(0, 0, -720), 1, RotateMode.FastBeyond360).SetEase(Ease.Linear).SetLoops(-1,LoopType.Restart);
             gameObject.transform.DOScale(new Vector3(0, 0, 1), 2).SetEase(Ease.Linear).SetLoops(-1, LoopType.Restart);
         }
     }

@@ -91,7 +91,7 @@ namespace DG.Tweening
 		public static Tweener DORotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)
 		{
 			return new ValueTween<Vector3>(target, () => target.eulerAngles, v => target.eulerAngles = v, endValue, duration,
-				Values.Lerp, Values.Add, Values.ShortWay);
+				Values.Lerp, Values.Add, mode == RotateMode.FastBeyond360 ? null : Values.ShortWay);
 		}
 
 		public static Tweener DOLocalRotate(this Transform target, Vector3 endValue, float duration, RotateMode mode = RotateMode.Fast)

@@ -34,7 +34,7 @@ namespace DG.Tweening
 	public enum LoopType { Restart, Yoyo }
 
 	/// <summary>Fast: each axis turns the short way (at most 180 degrees) to the end angle.</summary>
-	public enum RotateMode { Fast }
+	public enum RotateMode { Fast, FastBeyond360 }
 
 	public enum PathType { Linear, CatmullRom }
 
