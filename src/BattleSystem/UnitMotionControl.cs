@@ -54,8 +54,7 @@ namespace BattleSystem
 		{
 			this.isShake = true;
 			// The duration passes through BV.SetMove first; when the returned time is not above
-			// BV.miniWait, nothing is tweened and isShake stays true until some other motion calls
-			// EndColor.
+			// BV.miniWait, nothing is tweened and isShake is cleared at once.
 			duration = this.BV.SetMove(duration, false);
 			Vector3 strength = Vector3.zero;
 			switch (vector)
@@ -79,6 +78,10 @@ namespace BattleSystem
 				// The red flash loops forever; only the EndColor kill in the shake's completion
 				// callback stops it and restores the colour.
 				TweenSettingsExtensions.SetLoops<Tweener>(ShortcutExtensions43.DOColor(base.GetComponent<SpriteRenderer>(), new Color(0.5f, 0f, 0f), 0.1f), -1, LoopType.Yoyo);
+			}
+			else
+			{
+				this.isShake = false;
 			}
 		}
 
