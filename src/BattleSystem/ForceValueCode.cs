@@ -39,7 +39,7 @@ namespace BattleSystem
                 _options.Add(string.Format("skill={0}", skill));
             }
             // An effect of -1 or below is not written. The field starts at 0, so -1 has to be set
-            // on purpose to leave it out.
+            // on purpose to leave it out; Decode then sets effect to -1.
             if (effect > -1)
             {
                 _options.Add(string.Format("effect={0}", effect));
@@ -54,6 +54,7 @@ namespace BattleSystem
         public void Decode(string[] _tag)
         {
             Load(_tag);
+            effect = -1;
 
             foreach (string option in _options)
             {

@@ -40,8 +40,7 @@ namespace BattleSystem{
 			// value needs at least two entries. Only the first two are written, e.g. [300, 500]
 			// gives "value=300/500".
 			_options.Add(string.Format("value={0}/{1}",value[0],value[1]));
-			// An effect of -1 or less is left out. Decode then leaves effect at the field default
-			// of 0, not -1.
+			// An effect of -1 or less is left out. Decode then sets effect to -1.
 			if(effect > -1) {
 				_options.Add( string.Format("effect={0}", this.effect) );
 			}
@@ -60,6 +59,7 @@ namespace BattleSystem{
 		//------------------------------------------------------------------------------------
 		public void Decode(string[] _tag) {
 			Load(_tag);
+			this.effect = -1;
 			foreach (string s in _options) {
 				if (s == null) {
 					continue;
