@@ -663,7 +663,7 @@ public class BinaryLoad
                 break;
 
             case LoadType.AssetBundle:
-                TextAsset jsna = LoadFromGameBundlesToType<TextAsset>(fn);
+                TextAsset jsna = LoadFromAssetBundleToType<TextAsset>(fn);
                 json = (jsna != null) ? jsna.text : null;
                 break;
             case LoadType.Resources:
@@ -698,7 +698,7 @@ public class BinaryLoad
                 break;
 
             case LoadType.AssetBundle:
-                TextAsset jsna = LoadFromGameBundlesToType<TextAsset>(fn);
+                TextAsset jsna = LoadFromAssetBundleToType<TextAsset>(fn);
                 json = (jsna != null) ? jsna.text : null;
                 break;
             case LoadType.Resources:
@@ -708,6 +708,10 @@ public class BinaryLoad
             default:
                 json = null;
                 break;
+        }
+        if (json == null)
+        {
+            return new List<T>();
         }
         return JsonMapper.ToObject<List<T>>(json);
     }
