@@ -26,7 +26,7 @@ public abstract class ComponentsBase : MonoBehaviour
 
 	public Vector2 storPosition
 	{
-		get;set;
+		get { return m_storPosition; } set { m_storPosition = value; }
 	}
 	public EventSystem eventSystem { get { return EventSystem.current; } }
 
