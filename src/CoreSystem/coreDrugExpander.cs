@@ -35,6 +35,8 @@ namespace CoreSystem {
 		private Vector2					m_startPos;
 		private Vector2					m_pointer;
 		private	Transform				_ParentBack;
+		private	bool					m_dragging = false;
+		private	int						m_dragPointerId;
 
 		public enum	LockType {
 			none,
@@ -147,6 +149,8 @@ namespace CoreSystem {
 			if ( eventData.button == PointerEventData.InputButton.Left) {
 				if ( GetTargetEnabled()) {
 					CoreModalControl.SetTouch();
+					m_dragging = true;
+					m_dragPointerId = eventData.pointerId;
 
 					if ( _DropTarget != null) {
 						_DropTarget.SetActive( true);
@@ -179,6 +183,9 @@ namespace CoreSystem {
 		}
 
 		public void					OnEndDrag(PointerEventData eventData) {
+			if ( m_dragging && ( eventData.pointerId == m_dragPointerId)) {
+				m_dragging = false;
+			}
 			if ( enableDrag) {
 				if ( eventData.button == PointerEventData.InputButton.Left){
 					m_OnEndDrag.Invoke( new coreButtonEventData( this.gameObject, eventData.pointerCurrentRaycast.gameObject, eventData, -1));
@@ -205,6 +212,7 @@ namespace CoreSystem {
 			if ( enableDrag == false) return;
 			if ( eventData.button != PointerEventData.InputButton.Left) return;
 			if ( GetTargetEnabled() == false) return;
+			if ( ( m_dragging == false) || ( eventData.pointerId != m_dragPointerId)) return;
 
 			Vector3 tr = transform.position;
 			switch ( dragLockType) {
