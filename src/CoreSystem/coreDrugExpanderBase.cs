@@ -367,8 +367,8 @@ namespace CoreSystem
                 }
 
                 // This runs even when selectTarget was already null. It sets blocksRaycasts on
-                // this object's CanvasGroup, while OnBeginDrag cleared it on m_dragTarget.
-                this.GetComponent<CanvasGroup>().blocksRaycasts = true;
+                // m_dragTarget's CanvasGroup, where OnBeginDrag cleared it.
+                m_dragTarget.GetComponent<CanvasGroup>().blocksRaycasts = true;
 
                 //トリガーシステム付属
                 if (EventSystem.current != null)
