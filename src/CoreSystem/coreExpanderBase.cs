@@ -56,6 +56,11 @@ namespace CoreSystem
         protected coreButtonEvent m_OnSubmit = new coreButtonEvent();
 
         /// <summary>
+        /// 実行時に追加されたSubmitリスナー数
+        /// </summary>
+        private int m_RuntimeSubmitCount = 0;
+
+        /// <summary>
 		/// クリック時のサウンド
 		/// </summary>
         [SerializeField]
@@ -426,6 +431,7 @@ namespace CoreSystem
 		/// <param name="ev">Ev.</param>
 		public void AddOnSubmit(UnityAction<coreButtonEventData> ev) {
             m_OnSubmit.AddListener(ev);
+            m_RuntimeSubmitCount++;
         }
 
         /// <summary>
@@ -436,6 +442,7 @@ namespace CoreSystem
         {
             m_OnSubmit.RemoveAllListeners();
             m_OnSubmit.AddListener(ev);
+            m_RuntimeSubmitCount = 1;
         }
 
         /// <summary>
@@ -444,6 +451,7 @@ namespace CoreSystem
 		/// <param name="ev">Ev.</param>
 		public void SetOnSubmit(coreButtonEvent ev) {
             m_OnSubmit = ev;
+            m_RuntimeSubmitCount = 0;
         }
 
         /// <summary>
@@ -453,6 +461,7 @@ namespace CoreSystem
 		public void RemoveOnSubmit(UnityAction<coreButtonEventData> ev)
         {
             m_OnSubmit.RemoveListener(ev);
+            if (m_RuntimeSubmitCount > 0) m_RuntimeSubmitCount--;
         }
 
         
@@ -554,13 +563,13 @@ namespace CoreSystem
                 pinEvent.button = PointerEventData.InputButton.Left;
 
                 //イベント処理
-                if (m_OnSubmit.GetPersistentEventCount() > 0)
+                if (m_OnSubmit.GetPersistentEventCount() > 0 || m_RuntimeSubmitCount > 0)
                 {
                     m_OnSubmit.Invoke(new coreButtonEventData(this.gameObject, null, pinEvent, buttonIndex));
                     return;
                 }
 
-                // A submit with no Inspector submit listeners becomes a left-button click. That
+                // A submit with no submit listeners becomes a left-button click. That
                 // click goes through the same enable, double-tap and sound checks as a real click.
                 OnPointerClick(pinEvent);
 
