@@ -49,7 +49,7 @@ namespace CoreSystem{
         /// <summary>
         /// This is true when the last kept line shows the final data line.
         /// </summary>
-        public bool IsDownerLimit{get{return viewLine + _ColumnCount== MaxLine;}}
+        public bool IsDownerLimit{get{return viewLine/_RowCount + _ColumnCount== MaxLine;}}
         /// <summary>
         /// This is true when the list has scrolled as far down as its content allows.
         /// </summary>
