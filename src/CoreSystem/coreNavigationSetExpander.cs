@@ -42,10 +42,6 @@ namespace CoreSystem
 			if (_select.Length <= 1) {
 				return;
 			}
-			// Looping links the first entry back to the last and the last on to the first. Without
-			// looping, the ends get null.
-			Selectable _st = _loop == false ? null : _select [_select.Length - 1];
-			Selectable _en = _loop == false ? null : _select [0];
 
 			List<Selectable> efflist = new List<Selectable> ();				
 			// Inactive entries are skipped so navigation never lands on a hidden button. Call this
@@ -55,6 +51,10 @@ namespace CoreSystem
 					efflist.Add (s);
 				}
 			}
+			// Looping links the first entry back to the last and the last on to the first. Without
+			// looping, the ends get null.
+			Selectable _st = _loop == false || efflist.Count == 0 ? null : efflist [efflist.Count - 1];
+			Selectable _en = _loop == false || efflist.Count == 0 ? null : efflist [0];
 			switch (_selectSide) {
 			case PositionSides.Horizontal:
 				NavigationSetters.HorizontalSetter (efflist.ToArray (), _st, _en);
