@@ -81,9 +81,9 @@ namespace CoreSystem
 			{
 				if (!string.IsNullOrEmpty (_backendSelects [ _staticCount ]))
 				{
-					// The name must have been registered with AddSelect first, or the lookup
-					// throws.
-					Selectable sel = _selectLists [ _backendSelects [ _staticCount ] ];
+					// A name not registered with AddSelect falls back to the given selectable.
+					Selectable sel;
+					_selectLists.TryGetValue (_backendSelects [ _staticCount ], out sel);
 					if (sel != null) {
 						return sel;
 					} else {
