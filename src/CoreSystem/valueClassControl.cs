@@ -50,10 +50,9 @@ namespace CoreSystem{
                 Color cls = Color.white;
                 string strs = string.Empty;
 
-                // The last entry whose threshold is above the value wins, so with thresholds in
-                // ascending order the text ends up as the highest class instead of the first
-                // match.
-                for (int i = 0; i < m_ClassName.Count; i++)
+                // The first entry whose threshold is above the value wins, so thresholds are
+                // expected in ascending order.
+                for (int i = 0; i < Math.Min(m_ClassName.Count, m_ClassNum.Count); i++)
                 {
                     if (a < m_ClassNum[i])
                     {
@@ -65,6 +64,7 @@ namespace CoreSystem{
                         {
                             cls = m_ClassColor[i];
                         }
+                        break;
                     }
                 }
 
