@@ -34,7 +34,7 @@ namespace CoreSystem
             string sfix1 = "+";
             if (v1 < 0)
             {
-                sfix1 = "-";
+                sfix1 = string.Empty;
             }
             string sfix2 = "+";
             if (v2 < 0)
@@ -42,8 +42,8 @@ namespace CoreSystem
                 sfix2 = "-";
             }
 
-            // Only v2 is made positive, because its sign is passed separately; v1 keeps its own
-            // minus sign, so a "{0}{1}" format would show "--5".
+            // v1 keeps its own minus sign, so sfix1 is empty for it; only v2 is made positive,
+            // because its sign is passed separately.
             v2 = Mathf.Abs((int)v2);
 
             if (m_TextTarget != null)
