@@ -930,7 +930,7 @@ public class DivisionData : ICloneable, IHealControl {
         cloneDat._divs = (int[])_divs.Clone();
         cloneDat._image1 = new List<string>(_image1);
         cloneDat._tactics = (TacticalData)_tactics.Clone();
-        cloneDat._battle = (DivisionDataBattle)_battle.Clone();
+        cloneDat._battle = (DivisionDataBattle)battle.Clone();
         return cloneDat;
     }
     public AbilityTrick GetTrickAbility ()
@@ -984,7 +984,7 @@ public class DivisionData : ICloneable, IHealControl {
                 {
                     // Skills the dead unit had placed on its comrades are removed here, right
                     // after the lethal hit.
-                    RemoveDeathUnitSkill(idx, -1);//死んだ場合にsetされているスキルを削除する
+                    RemoveDeathUnitSkill(divs[idx], -1);//死んだ場合にsetされているスキルを削除する
                 }
             }
             else
@@ -1330,9 +1330,9 @@ public class DivisionData : ICloneable, IHealControl {
         {
             if (leader > NONINDEX)
             {
-                unit[leader].SetBaseSkill(unit[leader].unitDatas, dominion);
+                unit[leader].SetBaseSkill(unit[leader].unitDatas, dominions);
             }
-            unit[leader].SetLeaderSkill(dominion);
+            unit[leader].SetLeaderSkill(dominions);
             SetTrick();
             return true;
         }
@@ -1859,22 +1859,22 @@ public class DivisionData : ICloneable, IHealControl {
         switch (targetIndex)
         {
             case 0:
-                target |= 32768;
+                target = (target & 255) | 32768;
                 break;
             case 1:
-                target |= 33024;
+                target = (target & 255) | 33024;
                 break;
             case 2:
-                target |= 33280;
+                target = (target & 255) | 33280;
                 break;
             case 3:
-                target |= 33536;
+                target = (target & 255) | 33536;
                 break;
             case 4:
-                target |= 33792;
+                target = (target & 255) | 33792;
                 break;
             case 5:
-                target |= 34048;
+                target = (target & 255) | 34048;
                 break;
             default:
                 break;
@@ -3259,7 +3259,7 @@ private int GetPersonalEXP(int lv, int exp, int avlv, int getExp)
         // Dividing by HPMAXALL needs at least one present unit.
         if (enemyDivision.ai > -6 && position != -1)
         {
-            int c = GameDatas.Instance.userData.fieldMap.mapBase[position].GetCorpsCount();
+            int c = GameDatas.Instance.userData.fieldMap.mapBase.Find(b => b.id == position).GetCorpsCount();
             double aii = gamedata.difficulty + enemyDivision.ai;
             double pmm = 0.75 + (c * 0.05);
             double ut = (HPALL * 1.1) / HPMAXALL;
@@ -3295,7 +3295,7 @@ private int GetPersonalEXP(int lv, int exp, int avlv, int getExp)
         {
             if (CheckUnit(i))
             {
-                unit[i].GetStatusRefresh(dominion);
+                unit[i].GetStatusRefresh(dominions);
                 unit[i].GetStatus();
             }
         }

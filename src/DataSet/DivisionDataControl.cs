@@ -146,7 +146,7 @@ namespace DataSet
 		{
 			foreach (var item in player) {
 				if (item.leader > HDDataSetDef.NONINDEX) {
-					item.unit [item.leader].SetLeaderSkill (item.dominion);
+					item.unit [item.leader].SetLeaderSkill (item.dominions);
 				}
 				// Drops a tactic whose user and index no longer pass CheckTactics, for example
 				// after the formation changed.
@@ -157,7 +157,7 @@ namespace DataSet
 
 			foreach (var item in enemy) {
 				if (item.leader > HDDataSetDef.NONINDEX) {
-					item.unit [item.leader].SetLeaderSkill (item.dominion);
+					item.unit [item.leader].SetLeaderSkill (item.dominions);
 				}
 			}
 		}
