@@ -1879,11 +1879,11 @@ namespace DataSet
 			// おまかせ戦術
 			target._trick = (TrickDivisionControl)this.trick.Clone();
 			// [A]戦術/戦闘支援/戦術支援/編成_戦術ステータス
-			target._tacticsStatus = new List<int>( this._tacticsStatus );
+			target._tacticsStatus = (this._tacticsStatus != null) ? new List<int>( this._tacticsStatus ) : null;
 			// These copies read the fields directly, not the lazily filling properties. A field
-			// that is still null makes the List constructor throw ArgumentNullException.
-			target._tacticsStatusPlus = new List<int>( this._tacticsStatusPlus );
-			target._tacticsStatusMinus = new List<int>( this._tacticsStatusMinus );
+			// that is still null stays null in the copy, so its getter fills it later.
+			target._tacticsStatusPlus = (this._tacticsStatusPlus != null) ? new List<int>( this._tacticsStatusPlus ) : null;
+			target._tacticsStatusMinus = (this._tacticsStatusMinus != null) ? new List<int>( this._tacticsStatusMinus ) : null;
 			
 			// [G]基幹攻略ボーナス
 			target._CalcG001Unit = new List<int>( this._CalcG001Unit );
@@ -1907,7 +1907,7 @@ namespace DataSet
 			target._CalcJ020Unit = new List<int>( this._CalcJ020Unit );
 
 			// ○○介入戦
-			target._CalcK = new List<int>( this._CalcK );
+			target._CalcK = (this._CalcK != null) ? new List<int>( this._CalcK ) : null;
 
 			// 損害率軽減 SETTING_INFO.TACTICS003_RATE/100 = 0.05
 			target._CalcR004 = new List<int>( this._CalcR004 );
