@@ -280,8 +280,7 @@ namespace DataSet
 		public System.Object Clone()
 		{
 			// The strings are immutable, so sharing them is fine. The lists are copied so the
-			// clone owns them. _unique is not copied and stays shared with the source, so a text
-			// change made through one object shows in the other.
+			// clone owns them, _unique included.
 			DivisionDataSet clone = (DivisionDataSet)this.MemberwiseClone();
 
 			clone._divs = new List<DiviData> ();
@@ -290,6 +289,7 @@ namespace DataSet
 			}
 
 			clone._image1 = new List<string> (_image1);
+			clone._unique = new List<string> (_unique);
 
 			return clone;
 		}

@@ -101,9 +101,12 @@ public class PassiveDataSet : ICloneable
 	/// </summary>
 	public object Clone()
 	{
-		// Shallow copy: the clone shares _name and _comment, so the name setter on the clone also
-		// changes the original.
-		return (PassiveDataSet)this.MemberwiseClone();
+		// The clone gets its own _name and _comment, so the name setter on the clone leaves the
+		// original alone.
+		PassiveDataSet dat = (PassiveDataSet)this.MemberwiseClone();
+		dat._name = new List<string>(_name);
+		dat._comment = new List<string>(_comment);
+		return dat;
 	}
 }
 }
