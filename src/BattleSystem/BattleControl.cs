@@ -499,7 +499,7 @@ tags2.Add("makeDivisionResult number=3 enemysIcon=ic0000*//ic0002*//ic0004 playe
                 bc.battleDivision[1].SetStandby(2);
             }
             if (gamedata.result[0] == -2) {
-                if (GameDatas.Instance.userData.fieldMap.mapBase[bc.battleDivision[1].position].dominion > 1) {
+                if (GameDatas.Instance.userData.fieldMap.mapBase.Find(b => b.id == bc.battleDivision[1].position).dominion > 1) {
                     bc.battleDivision[1].SetStandby(0);
                 } else {
                     bc.battleDivision[1].SetStandby(1);

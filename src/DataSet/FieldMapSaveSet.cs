@@ -1253,10 +1253,9 @@ namespace DataSet
             {
                 if (d.CheckActive && d.GetStandby() == 0)
                 {
-                    // The unit's position is used as an index into mapBase here. That matches only
-                    // when base ids equal list positions.
-                    MapBaseDataSet n = this.mapBase[d.position];
-                    if (n.condition == 0)
+                    // The unit's position is matched against base ids.
+                    MapBaseDataSet n = this.mapBase.Find(b => b.id == d.position);
+                    if (n != null && n.condition == 0)
                     {
                         
                         // One fall notice per base name per call. Ownership still changes for
@@ -1275,7 +1274,7 @@ namespace DataSet
                             }
 
                             a.Add("1");
-                            a.Add("map_cityBaseObject_" + this.mapBase[d.position].structure);
+                            a.Add("map_cityBaseObject_" + n.structure);
                             a.Add("se/SE1000_bell02");
 
                             InformationCutinControl.QueueInfo(string.Join(",", a.ToArray()), a[0], "cut2");
@@ -1469,8 +1468,7 @@ namespace DataSet
  
         public bool CheckEnemyDeathEventBattle()
         {
-            // selectID is used here as a list index, not as an id lookup.
-            return this.mapBase[this.selectID].CheckEnemyDeathEventBattle();
+            return this.mapBase.Find(b => b.id == this.selectID).CheckEnemyDeathEventBattle();
         }
 
         public List<int> GetMapHandleTartget(int id)
