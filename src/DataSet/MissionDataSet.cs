@@ -264,9 +264,8 @@ public class MissionDataSet : ICloneable
 		_comment = new List<string>(dat._comment);
 		_limit = dat.limit;
 		_advanceLimit = new List<string>(dat._advanceLimit);
-		// Reads _character directly, bypassing the getter, so a null source list is not rebuilt
-		// here.
-		_character = new List<int>(dat._character);
+		// Reads through the getter, so a null source list is rebuilt before copying.
+		_character = new List<int>(dat.character);
 		_moved = dat.moved;
 		_costTurn = dat.costTurn;
 		_image = dat.image;
@@ -274,8 +273,8 @@ public class MissionDataSet : ICloneable
 		_goal = dat.goal;
 		_attacks = dat.attacks;
 		_battleReward = dat.battleReward;
-		// Also reads the field directly; the source's reward must be non-null.
-		_reward = (RewardData)dat._reward.Clone();
+		// Also reads through the getter, so a null source reward is replaced with a default.
+		_reward = (RewardData)dat.reward.Clone();
 		_winConditions = new List<string>(dat._winConditions);
 		_loseConditions = new List<string>(dat._loseConditions);
 		_spConditions = new List<string>(dat._spConditions);
@@ -290,8 +289,8 @@ public class MissionDataSet : ICloneable
 		MissionDataSet dat = (MissionDataSet)this.MemberwiseClone();
 		// Only _character and _reward are given new copies; the text lists stay shared with the
 		// original.
-		dat._character = new List<int>(_character);
-		dat._reward = (RewardData)_reward.Clone();
+		dat._character = new List<int>(character);
+		dat._reward = (RewardData)reward.Clone();
 
 		return dat;
 	}
