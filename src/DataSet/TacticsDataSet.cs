@@ -171,9 +171,9 @@ namespace DataSet {
 		// クローン
 		//================================
 		public object Clone() {
-			// Only the effects and display are copied; every other field keeps the constructor
-			// default. Use the copy constructor for a full copy.
+			// Every field is copied through Set; the effects and display are deep copies.
 			TacticsDataSet retChr = new TacticsDataSet();
+			retChr.Set(this);
 			retChr._effect = new List<Effect>();
 			foreach(Effect tmpEffect in _effect) {
 				retChr._effect.Add((Effect)tmpEffect.Clone());

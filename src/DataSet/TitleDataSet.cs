@@ -122,22 +122,21 @@ namespace DataSet {
 		public void Set(TitleDataSet dat) {
 			_index = dat.index;
 			_id = dat.id;
-			// medal goes through the getter, so a null list in the source still copies, but _name
-			// and _status are read raw and throw when null.
+			// medal and status go through the getter, so a null list in the source still copies, but
+			// _name is read raw and throws when null.
 			_medal = new List<int>(dat.medal);
 			_name = new List<string>(dat._name);
 			_rank = dat.rank;
 			_pos = dat.pos;
 			_status = new List<SkillData>();
-			foreach(SkillData temp in dat._status) {
+			foreach(SkillData temp in dat.status) {
 				_status.Add((SkillData)temp.Clone());
 			}
 			_tribe = dat.tribe;
 			_special = dat.special;
 			_divine = dat.divine;
-			// Reads the raw _attach, bypassing the lazy getter, so a null attach in the source
-			// throws here.
-			_attach = (SkillData)dat._attach.Clone();
+			// Reads through the lazy getter, so a null attach in the source is replaced with a default.
+			_attach = (SkillData)dat.attach.Clone();
 			_recipe = dat.recipe;
 			_comment = dat.comment;
 		}
@@ -145,14 +144,14 @@ namespace DataSet {
 		// クローン
 		//================================
 		public object Clone() {
-			// Only status and attach are copied; every other field is a fresh default. Use the
-			// copy constructor for a full copy.
+			// Every field is copied through Set; status and attach are deep copies.
 			TitleDataSet retCloth = new TitleDataSet();
+			retCloth.Set(this);
 			retCloth._status = new List<SkillData>();
-			foreach(SkillData temp in _status) {
+			foreach(SkillData temp in status) {
 				retCloth._status.Add((SkillData)temp.Clone());
 			}
-			retCloth._attach = (SkillData)_attach.Clone();
+			retCloth._attach = (SkillData)attach.Clone();
 			return retCloth;
 		}
 	}
