@@ -828,7 +828,7 @@ namespace DataSet
             foreach (TacticsData td in this._tactics)
                 pThis._tactics.Add((TacticsData)td.Clone());
             pThis._skills = (SkillDataControl)this._skills.Clone();
-            pThis._battle = (UnitDataBattle)this._battle.Clone();
+            pThis._battle = null == this._battle ? new UnitDataBattle() : (UnitDataBattle)this._battle.Clone();
             pThis._strength = (AbilityBase)_strength.Clone();
             pThis._strengthMagnitude = (AbilityBase)_strengthMagnitude.Clone();
             return pThis;
