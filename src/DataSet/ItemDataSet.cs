@@ -288,12 +288,14 @@ namespace DataSet
 
 
         /// <summary>
-        /// MemberwiseClone shares _name and _comment with the source; every other list and the
-        /// equip type are copied.
+        /// MemberwiseClone copies the fields; every list, _name and _comment included, and the
+        /// equip type are then copied.
         /// </summary>
         public object Clone()
         {
             var self = (ItemDataSet)MemberwiseClone();
+            self._name = new List<string>(this._name);
+            self._comment = new List<string>(this._comment);
             self._image = new List<string>(this._image);
             self._equipType = (EquipType)this._equipType.Clone();
             self._cost = new List<int>(this._cost);

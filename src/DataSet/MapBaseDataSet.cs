@@ -295,9 +295,10 @@ namespace DataSet
 
         public object Clone()
         {
-            // MemberwiseClone shares _name and targets with the source; the troop and material
+            // MemberwiseClone shares targets with the source; _name and the troop and material
             // arrays are copied.
             var self = (MapBaseDataSet)this.MemberwiseClone();
+            self._name = new List<string>(this._name);
             self._corps = (int[])this._corps.Clone();
             self._material = (int[])this._material.Clone();
             return self;

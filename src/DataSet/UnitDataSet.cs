@@ -377,6 +377,7 @@ namespace DataSet
             // _name and _comment are copied from the raw fields, so a null source list throws
             // here.
             _name = new List<string>(dat._name);
+            _open = dat.open;
             _type = dat.type;
             _barrack = dat.barrack;
             _category = dat.category;
@@ -427,9 +428,11 @@ namespace DataSet
         /// <returns>データ</returns>
         public object Clone()
         {
-            // MemberwiseClone leaves _name and _comment shared with the source; editing name or
-            // comment on one changes the other.
+            // MemberwiseClone copies the fields; the lists, including _name and _comment, are then
+            // replaced with copies.
             UnitDataSet data=(UnitDataSet)MemberwiseClone();
+            data._name=new List<string>(_name);
+            data._comment=new List<string>(_comment);
             data._divine=new List<int>(_divine);
             data._basic=(AbilityBase)_basic.Clone();
             data._skillBase=new List<SkillData>();
