@@ -39,7 +39,7 @@ public class DebugGameDataHander : MonoBehaviour
 	}
 	public void OnSetResource()
 	{
-		for(int i=0;i<5;i++)
+		for(int i=0;i<6;i++)
 		{
 			GameDatas.Instance.userData.forceData.resource[i].now = int.Parse(_resource[i].text);
 		}
