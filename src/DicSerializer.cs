@@ -29,6 +29,11 @@ public class DicSerializer<T> {
     internal void OnDeserializingMethod(StreamingContext context) {
     }
 
+    [OnDeserialized]
+    private void OnDeserializedMethod(StreamingContext context) {
+        DicUpdate();
+    }
+
     //--------------------------------------------------------------------------- 取得/アクセサ
     /// <summary>
     /// 値の総数
