@@ -299,7 +299,7 @@ public class EquipmentControl : ControlBaseT<EquipmentView> {
 		int n = _EquiplistHandler.selectIndex;
 		// Both slots take the same type: fill the first empty one, and change nothing if both are
 		// filled.
-		if( a.equip[0].equipID == a.equip[1].equipID ) {
+		if( a.equip[0].equipID == a.equip[1].equipID && a.equip[0].equipID == _userData.itemDatas[n].equipType.id ) {
 			if( a.equip[0].name == string.Empty ) {
 				SetEquipExec( a, 0, n );
 			}
