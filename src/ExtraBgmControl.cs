@@ -151,6 +151,10 @@ public class ExtraBgmControl : ControlBase
 		{
 			// Resuming from pause passes the slider position; a fresh play also starts from the
 			// slider, which BgmStop sets to 0.
+			if (played == 2 && playTracks != tracks)
+			{
+				BgmStop();
+			}
 			if (played == 2)
 			{
 				SoundManager5.Instance.PlayPauseBgm(this._TrackSlider.value);
