@@ -29,8 +29,12 @@ public class FollowCamera : MonoBehaviour
         if (n != 0)
         {
             // GameObject.Find sees only active objects. When none matches, it returns null and
-            // GetComponent then throws NullReferenceException.
-            target = GameObject.Find(targetName[n]).GetComponent<Transform>();
+            // the current target is kept.
+            GameObject found = GameObject.Find(targetName[n]);
+            if (found != null)
+            {
+                target = found.GetComponent<Transform>();
+            }
         }
         else
         {
