@@ -27,7 +27,7 @@ public class GameDatasData : ICloneable {
 		public object Clone() {
 			GameDatasDatas cp	= new GameDatasDatas();
 			foreach( KeyValuePair<string,object> t in this.flg ) {
-				if( t.Value.GetType().IsPrimitive == true ) {
+				if( t.Value == null || t.Value.GetType().IsPrimitive == true ) {
 					cp.flg.Add(t.Key,t.Value);
 				}
 				else {
@@ -264,7 +264,6 @@ public class GameDatasData : ICloneable {
 				System.Runtime.Serialization.Formatters.Binary.BinaryFormatter bf = new System.Runtime.Serialization.Formatters.Binary.BinaryFormatter();
 				bf.Serialize( ms , obj );
 				ms.Position = 0;
-				this.backup	= ms.ToArray();
 				this.m_datas.flg[name]	= ms.ToArray();
 				
 			}
