@@ -68,9 +68,7 @@ public class InformationLogControl : ComponentsBase
 
     public void ClearLog()
     {
-        if (coroutine != null)
-            StopCoroutine(coroutine);
-        coroutine = null;
+        StopTimeOutMotion();
         for (int i = 0; i < Logs.Count; i++)
         {           
             Destroy(Logs[i]);
@@ -82,10 +80,20 @@ public class InformationLogControl : ComponentsBase
 
     public void ClearCue()
     {
-        if (coroutine != null)
-            StopCoroutine(coroutine);
-        coroutine = null;
         DialogQueue.Clear();
+    }
+
+    private void StopTimeOutMotion()
+    {
+        if (coroutine != null)
+        {
+            StopCoroutine(coroutine);
+            RectTransform rt = m_LogLines.GetComponent<RectTransform>();
+            rt.DOKill();
+            rt.anchoredPosition = new Vector2(0, 0);
+            isMotion = false;
+        }
+        coroutine = null;
     }
 
     public void QueueDialog(string t)
@@ -117,7 +125,7 @@ public class InformationLogControl : ComponentsBase
         if (coroutine == null && Logs[0].GetComponent<InformationLogHandler>().isTimeOut)
         {
             coroutine = LogTimeOutMotion();
-            StartCoroutine(LogTimeOutMotion());
+            StartCoroutine(coroutine);
         }
     }
 
