@@ -89,9 +89,8 @@ public class LockedButton2 : MonoBehaviour
         {
             _LockedImage.SetActive(islocked);
         }
-        // The button is toggled only when a lock image is also assigned. Without one, locking
-        // leaves it clickable.
-        if (this._ButtonTarget != null && _LockedImage != null)
+        // The button is toggled whenever a target button is assigned.
+        if (this._ButtonTarget != null)
         {
             this._ButtonTarget.enabled = !islocked;
         }
