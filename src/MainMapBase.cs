@@ -217,9 +217,8 @@ public class MainMapBase : ComponentsBase
                 // Matches by object name, the same integer names the sort relies on.
                 if (item.gameObject.name == id.ToString())
                 {
-                    // Unlike GetScreenPositions, this projects the local position, not the world
-                    // position.
-                    Vector3 position = item.localPosition;
+                    // Like GetScreenPositions, this projects the world position.
+                    Vector3 position = item.position;
                     return Camera.main.WorldToScreenPoint(position);
                 }
             }
