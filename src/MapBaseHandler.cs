@@ -145,7 +145,7 @@ public class MapBaseHandler : ComponentsBase
         {
             GameObject line = null;
 
-            if (target != null)
+            if (target != null && target[i] != null)
             {
                 if (i < old.Count) line = old[i];
                 if (line == null)
@@ -154,8 +154,8 @@ public class MapBaseHandler : ComponentsBase
                     line.transform.SetParent(transform);
                     line.name = "line_" + i.ToString();
                 }
-                // This dereferences target[i] without a null check, so a null entry in target
-                // throws here.
+                // target[i] is checked above, so a null entry in target gets no line and leaves
+                // a null slot.
                 line.GetComponent<AutoLiner>().SetLineObject(transform, target[i].transform);
             }
      
