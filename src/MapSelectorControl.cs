@@ -246,9 +246,8 @@ public class MapSelectorControl : ControlBaseT<MapSelectorView>
 
     public void OnSelectDivisionEnemy( coreButtonEventData e )
     {
-        // This uses unitIndex, which was set by an earlier OnSelectEnemy, and not the event's
-        // index; a missing match throws.
-        var data = m_enemyList.Find(a => a.index == unitIndex );
+        // This uses the event's index to find the enemy division; a missing match throws.
+        var data = m_enemyList.Find(a => a.index == e.buttonIndex );
         selectEnemy = data.listIndex;
         OnInfoView();
         SoundManager5.Instance.PlaySystem(_soundSetDrop);
@@ -256,7 +255,7 @@ public class MapSelectorControl : ControlBaseT<MapSelectorView>
 
     public void OnSelectPlayer( coreButtonEventData e )
     {
-        if ( unitIndex != e.buttonIndex )
+        if ( unitIndex != e.buttonIndex || isUnitIndexEnemy )
         {
             isUnitIndexEnemy  = false;
             unitIndex     = e.buttonIndex;
@@ -267,7 +266,7 @@ public class MapSelectorControl : ControlBaseT<MapSelectorView>
 
     public void OnSelectEnemy( coreButtonEventData e )
     {
-        if ( unitIndex != e.buttonIndex )
+        if ( unitIndex != e.buttonIndex || !isUnitIndexEnemy )
         {
             isUnitIndexEnemy  = true;
             unitIndex     = e.buttonIndex;
