@@ -379,8 +379,8 @@ public class MapView : ViewBase
             Destroy(shot);
             shot = null;
         }
-        shot = new Texture2D(1280, 720, TextureFormat.RGB24, false);
-        shot.ReadPixels(new Rect(0, 0, 1280, 720), 0, 0);
+        shot = new Texture2D(Screen.width, Screen.height, TextureFormat.RGB24, false);
+        shot.ReadPixels(new Rect(0, 0, Screen.width, Screen.height), 0, 0);
         shot.Apply(true, true);
     }
 
