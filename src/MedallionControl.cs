@@ -294,6 +294,8 @@ public class MedallionControl : ControlBaseT<MedallionView>, IShowInfo
             }
         }
 
+        UpdateSkillSet();
+
         _selectUnit.valor -= (_titleCost[0] + _titleCost[1]);
         var useMedals =GetMedalSetting(_medalIndex);
         if (_userData.defaultScreenSet.toAutoMedalBuy == true)
@@ -484,10 +486,14 @@ public class MedallionControl : ControlBaseT<MedallionView>, IShowInfo
                         a.pos== (n+ 1) || a.pos == 0);
                 });
 
-            // When no title matches, _titleIndex[n] keeps its previous value.
+            // When no title matches, the slot is left without a title.
             if(list.Count>0)
             {
                 _titleIndex[n]=list[0].index;
+            }
+            else
+            {
+                _titleIndex[n] = -1;
             }
         }
         else
