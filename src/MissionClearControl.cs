@@ -455,8 +455,8 @@ public class MissionClearControl : ControlBaseT<MissionClearView>
 				if (s.max == -1)
 				{
 					// max of -1 marks an item not yet found. On the first find the count is set to
-					// 1 instead of item.Value, and the rank is opened.
-					s.max = 1;
+					// item.Value, and the rank is opened.
+					s.max = item.Value;
 					ItemDrop.OpenRankItems(s.rare);
 				}
 				else
