@@ -157,9 +157,9 @@ public class NavigationSetters
     {
         List<Selectable> tmpsel = new List<Selectable>();
 
-        // Rows count only complete rows: 7 items with 3 per row give 2 rows, and items 6 and above
-        // are never linked. A zero row width throws here.
-        var egend = sel.Length / xx;
+        // Rows are rounded up so a partial last row is linked too: 7 items with 3 per row give 3
+        // rows. A zero row width throws here.
+        var egend = (sel.Length + xx - 1) / xx;
 
         for (int w = 0; w < egend; w++)
         {
@@ -203,7 +203,7 @@ public class NavigationSetters
     {
         List<Selectable> tmpsel = new List<Selectable>();
 
-        var egend = sel.Length / xx;
+        var egend = (sel.Length + xx - 1) / xx;
 
         for (int w = 0; w < egend; w++)
         {
@@ -254,6 +254,7 @@ public class NavigationSetters
 
     static public void SideSetter(GameObject[] obj, GameObject target, PositionSide sp, int xx)
     {
+        if (obj.Length == 0) return;
         var s = ToSelectable(obj);
         var d = target.GetComponent<Selectable>();
 
