@@ -123,17 +123,21 @@ public class ObjectRectActiveExpander : MonoBehaviour, IObjectRectActiveReciever
         for (int i = 0; i < maxCount; i++)
         {
             nam = "list" + (i).ToString();
-            // A slot whose name already matches this index is not rewritten, and n does not
-            // advance, so the next visible index reuses the same slot.
-            if (GetTestPosition(i) && _buff[n].name != nam)
+            // A slot whose name already matches this index is not rewritten, but n still
+            // advances so the slot stays in use for this index.
+            if (GetTestPosition(i))
             {
-                _buff[n].name = "list" + i.ToString();
-                _buff[n].GetComponent<RectTransform>().anchoredPosition = _IObjectRect.GetMatrixVector(_Prefb.GetComponent<RectTransform>(), i);
-                _IObjectRect.SetDrawData(_buff[n], i);
+                bool redraw = _buff[n].name != nam;
+                if (redraw)
+                {
+                    _buff[n].name = "list" + i.ToString();
+                    _buff[n].GetComponent<RectTransform>().anchoredPosition = _IObjectRect.GetMatrixVector(_Prefb.GetComponent<RectTransform>(), i);
+                    _IObjectRect.SetDrawData(_buff[n], i);
+                }
                 _buff[n].SetActive(true);
                 // bk holds the name of the last cell focused; when it is redrawn, selection moves
                 // to the slot that now shows it, so focus survives reuse.
-                if (bk == _buff[n].name)
+                if (redraw && bk == _buff[n].name)
                 {
                     CoreModalControl.Instance.SetSelect(_buff[n]);
                 }
