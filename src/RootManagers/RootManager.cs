@@ -245,7 +245,7 @@ namespace RootManagers
                     {
                         skiped = true;
                     }
-                    if (!skiped)
+                    if (!skiped && nd.sceneType < m_nodesystemdatas.sceneTypes.Count)
                     {
                         // A positive result from the scene type's event cancels the scene load and
                         // the node is skipped.
@@ -426,10 +426,9 @@ namespace RootManagers
                     {
                         skiped = true;
                     }
-                    if (!skiped)
+                    if (!skiped && nd.sceneType < m_nodesystemdatas.sceneTypes.Count)
                     {
-                        // Indexing sceneTypes here is in range, because an out-of-range sceneType
-                        // already forced the skip.
+                        // The scene type's event runs only when sceneType is in range.
                         int rno = m_sceneEvent.callFunction(m_nodesystemdatas.sceneTypes[nd.sceneType].Events, new object[] { m_rmsav, nd, coreEventClassBase.EventType.Scene, nd.sceneOption, -1 });
                         if (rno > 0)
                         { skiped = true; }
