@@ -268,9 +268,8 @@ public class SaveLoadControl : ControlBase {
         m_isProcessNumber = m_targetNumber;
         switch (m_mode) {
             case ModeType.Save:
-                // This compares the raw slot number against 100 rather than the page-adjusted save
-                // number that OnSaveLoad uses.
-                if (m_isProcessNumber != 0 && m_isProcessNumber <= 100) {
+                // This compares the page-adjusted save number against 100, as OnSaveLoad does.
+                if (m_isProcessNumber != 0 && GetSaveNumber(m_isProcessNumber) <= 100) {
                     // セーブ
                     dialogcontrol.QueueDialog(TextResource.Get("system_saveload", "dialog_quicksaved"), userSaveExecCallback);
                 }
