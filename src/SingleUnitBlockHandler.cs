@@ -227,8 +227,8 @@ public class SingleUnitBlockHandler : ComponentsBase
             }
 
             // The Image object's name caches the loaded portrait path, so the sprite reloads only
-            // when the path changes. image1 needs at least three entries.
-            if (_Image.name != data.image1[2])
+            // when the path changes or no sprite is set. image1 needs at least three entries.
+            if (_Image.sprite == null || _Image.name != data.image1[2])
             {
                 _Image.sprite = BinaryLoad.Load<Sprite>(data.image1[2], BinaryLoad.LoadType.Resources);
                 _Image.name = data.image1[2];
