@@ -1107,7 +1107,7 @@ namespace SkillConfig
 			power = 0; //ここが性能値
 			hierarchy = Hierarchy;
 			timing = SkillBase.SkillTiming.オール;
-			// The bonus is applied on every call while fewer than 5 units are alive, as shown by
+			// The bonus is applied on every call while fewer than 4 units are alive, as shown by
 			// the CheckAlive test below.
 			comment = "自軍計３体以下で、自軍の全能力がスキル値分増加。蘇生で４体以上後、解除";
 			count = SkillBase.MAXCOUNT;
@@ -1132,9 +1132,9 @@ namespace SkillConfig
 			// file. Callers therefore get a non-null result from this skill even when it does
 			// nothing.
 			List<string> rets = new List<string>();
-			// The bonus is applied only while divFrom.CheckAlive() returns less than 5. When that
+			// The bonus is applied only while divFrom.CheckAlive() returns less than 4. When that
 			// condition is false, the method returns an empty list and nothing is changed.
-			if(execActive && divFrom.CheckAlive() < 5){
+			if(execActive && divFrom.CheckAlive() < 4){
 
 				//全ての味方対象についてループ
 				foreach(DataSet.UnitData tg in divFrom.unit){
