@@ -213,6 +213,8 @@ namespace SkillConfig
 		public void Del(string sid, int unitIdx, int dom)
 		{
 			this.skills.Del(sid, unitIdx, dom);
+			this.SetSkillBaseAll();
+			this.SetSkillTypeAll();
 		}
 
 
