@@ -12,6 +12,8 @@ public class SplashControl : MonoBehaviour, IPointerClickHandler {
 
 	public bool IsShow;
 
+	private Sequence m_Sequence;
+
 	// Use this for initialization
 	void Start () {
 		Show ();
@@ -29,6 +31,7 @@ public class SplashControl : MonoBehaviour, IPointerClickHandler {
 		m_Image.color = new Color (0, 0, 0, 1);
 
 		var sequence = DOTween.Sequence ();
+		m_Sequence = sequence;
 		// Both this move and the joined fade wait 1 s; the fade ends at 1.5 s and the move at 3 s.
 		sequence.Append (m_Camera.DOLocalMove (new Vector3 (0, 0, -17), 2.0f).SetDelay(1.0f).SetEase (Ease.OutCubic));
 		sequence.Join (m_Image.DOFade (0.0f, 0.5f).SetDelay (1.0f).SetEase(Ease.Linear));
@@ -42,8 +45,8 @@ public class SplashControl : MonoBehaviour, IPointerClickHandler {
 		sequence.AppendInterval (3.0f);
 		sequence.Append (m_Camera.transform.DOLocalMove (new Vector3 (0, 0, -200.0f), 2.0f).SetEase (Ease.InQuart));
 		sequence.Join (m_Image.DOFade (1.0f, 1.0f).SetDelay (0.5f).SetEase (Ease.Linear));
-		// ShowEnd runs only when the whole sequence completes; a click calls it directly without
-		// stopping the sequence.
+		// ShowEnd runs only when the whole sequence completes; a click stops the sequence and
+		// calls it directly.
 		sequence.AppendCallback (ShowEnd);
 		sequence.Play ();
 	}
@@ -55,6 +58,10 @@ public class SplashControl : MonoBehaviour, IPointerClickHandler {
 
 	public void OnPointerClick( PointerEventData eventData )
 	{
+		if (m_Sequence != null) {
+			m_Sequence.Kill ();
+			m_Sequence = null;
+		}
 		ShowEnd ();
 	}
 
