@@ -236,8 +236,8 @@ public class SingleUnitBlockHandler : ComponentsBase
 
             for (int i = 0; i < 2; i++)
             {
-                // equip needs two entries. A slot with equipID -1 keeps its previous sprite and
-                // color.
+                // equip needs two entries. A slot with equipID -1 has its sprite cleared and shows
+                // the empty-slot color.
                 if (_equImage[i] != null && data.equip[i].equipID != -1)
                 {
                     // An empty item name shows the icon half-transparent black.
@@ -250,6 +250,11 @@ public class SingleUnitBlockHandler : ComponentsBase
                         _equImage[i].color = new Color(0, 0, 0, 0.5f);
                     }
                     _equImage[i].sprite = BinaryLoad.LoadResources<Sprite>(ExValue.itemImage[data.equip[i].equipID]);
+                }
+                else if (_equImage[i] != null)
+                {
+                    _equImage[i].sprite = null;
+                    _equImage[i].color = new Color(0, 0, 0, 0.5f);
                 }
             }
 
@@ -295,6 +300,11 @@ public class SingleUnitBlockHandler : ComponentsBase
                         _equImage[i].color = new Color(0, 0, 0, 0.5f);
                     }
                     _equImage[i].sprite = BinaryLoad.LoadResources<Sprite>(ExValue.itemImage[data.equip[i].equipID]);
+                }
+                else if (_equImage[i] != null)
+                {
+                    _equImage[i].sprite = null;
+                    _equImage[i].color = new Color(0, 0, 0, 0.5f);
                 }
             }
         }

@@ -125,12 +125,17 @@ public class UnitBlockHandler : ComponentsBase {
 
             for (int e = 0; e < 2; e++)
             {
-                // A slot with equipID -1 is skipped and keeps its previous sprite and color.
+                // A slot with equipID -1 has its sprite cleared and shows the empty-slot color.
                 if(_equImage[e]!=null && data.equip[e].equipID != -1)
                 {
                     // An empty equipment name gives a half-transparent black icon.
                     _equImage[e].color = (data.equip[e].name != string.Empty) ? Color.white : new Color(0, 0, 0, 0.5f);
                     _equImage[e].sprite = BinaryLoad.Load<Sprite>(ExValue.itemImage[data.equip[e].equipID], BinaryLoad.LoadType.Resources);
+                }
+                else if (_equImage[e] != null)
+                {
+                    _equImage[e].sprite = null;
+                    _equImage[e].color = new Color(0, 0, 0, 0.5f);
                 }
             }
             
