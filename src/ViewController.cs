@@ -40,7 +40,7 @@ public class ViewController : ViewBase {
 
 
 		// Made inactive so it stays hidden until its position and text are set.
-		damages = Instantiate(fontPrefab);
+		GameObject damages = Instantiate(fontPrefab);
 		damages.transform.parent = HUD.transform;
 		damages.gameObject.SetActive(false);
 
