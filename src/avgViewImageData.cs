@@ -83,6 +83,8 @@ public class avgViewImageData
 
         flip        = d.flip;
 
+        efx         = d.efx;
+
         moveData = new List<avgViewImageMoveData>();
         // Only the list itself is new. Its entries are added from d.moveData as they are.
         moveData.AddRange( d.moveData );
