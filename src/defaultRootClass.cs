@@ -74,7 +74,7 @@ public class defaultRootClass : RootManagerEvent {
         if(m_option.Length > 0) {
             // Settings are taken only when both the name and the duration are non-empty; option 2
             // is the mode.
-            if(m_option[0] != string.Empty && m_option[1] != string.Empty) {
+            if(!string.IsNullOrEmpty(m_option[0]) && !string.IsNullOrEmpty(m_option[1])) {
                 moviePlayControl.movieName = m_option[0];
                 moviePlayControl.duration = float.Parse(m_option[1]);
                 moviePlayControl.mode = m_option[2];
@@ -85,7 +85,7 @@ public class defaultRootClass : RootManagerEvent {
 
     public int SetSplashSceneStarter() {
         if(m_option.Length > 0) {
-            if(m_option[0] != string.Empty && m_option[1] != string.Empty) {
+            if(!string.IsNullOrEmpty(m_option[0]) && !string.IsNullOrEmpty(m_option[1])) {
                 SplashSceneControl.imageFile = m_option[0];
                 SplashSceneControl.duration = float.Parse(m_option[1]);
                 SplashSceneControl.soundFile = m_option[2];
