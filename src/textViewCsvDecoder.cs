@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Globalization;
 using UnityEngine;
 
 /// <summary>
@@ -66,10 +67,10 @@ public class textViewCsvDecoder {
         // Format is XxYxScaleXxScaleYxRot, for example "140x0x1x1x0" gives pos (140,0), scale
         // (1,1), rot 0.
         string[] values = s.Split('x');
-        // float.Parse uses the current culture and throws on bad numbers.
-        p.pos   = new Vector3( float.Parse(values[0]), float.Parse(values[1]), 0f );
-        p.scale = new Vector3( float.Parse(values[2]), float.Parse(values[3]), 0f );
-        p.rot   = float.Parse(values[4]);
+        // float.Parse uses the invariant culture and throws on bad numbers.
+        p.pos   = new Vector3( float.Parse(values[0], CultureInfo.InvariantCulture), float.Parse(values[1], CultureInfo.InvariantCulture), 0f );
+        p.scale = new Vector3( float.Parse(values[2], CultureInfo.InvariantCulture), float.Parse(values[3], CultureInfo.InvariantCulture), 0f );
+        p.rot   = float.Parse(values[4], CultureInfo.InvariantCulture);
         p.posover = true;
     }
 }

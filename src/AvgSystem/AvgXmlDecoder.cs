@@ -5,6 +5,7 @@ using System.IO;
 using System.Xml;
 using System.Security;
 using System.Text.RegularExpressions;
+using System.Globalization;
 namespace AvgSystem
 {
     //3Dの制御データ解釈（デコーダー）
@@ -520,8 +521,8 @@ namespace AvgSystem
             {
                 if (!string.IsNullOrEmpty(n.Attributes[tg].Value))
                 {
-                    // float.Parse follows the current culture's decimal separator.
-                    return float.Parse(n.Attributes[tg].Value);
+                    // float.Parse reads the decimal point of the invariant culture.
+                    return float.Parse(n.Attributes[tg].Value, CultureInfo.InvariantCulture);
                 }
                 else
                 {
@@ -1450,7 +1451,7 @@ namespace AvgSystem
             float[] f = new float[str.Length];
             for (int i = 0; i < str.Length; i++)
             {
-                f[i] = float.Parse(str[i]);
+                f[i] = float.Parse(str[i], CultureInfo.InvariantCulture);
             }
             return f;
         }
