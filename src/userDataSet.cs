@@ -158,7 +158,11 @@ public class userDataSet {
 
 		var itemDatas = BinaryLoad.ReadDataSet<ItemDataSet>();
 		for( int i = 0 ; i < itemDatas.Count ; i++ ) {
-			this.itemDatas[i].UpdateSet( itemDatas[i] );
+			if( i < this.itemDatas.Count ) {
+				this.itemDatas[i].UpdateSet( itemDatas[i] );
+			} else {
+				this.itemDatas.Add( itemDatas[i] );
+			}
 		}
 
 		forceData.resource[3].MaxLimit();
