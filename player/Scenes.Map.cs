@@ -197,6 +197,7 @@ namespace Player
                 b.AddComponent<coreButtonExpander>();
                 b.AddComponent<valueTextControl>();
             }
+            selector.transform.Find("Panel/InfoUnitMini").gameObject.AddComponent<UnitInfoHandler>();
             StrategyMenu(selector, "help_selector").gameObject.name = "SelectorMenuPanelPrefab";
         }
 
