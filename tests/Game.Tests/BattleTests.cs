@@ -177,6 +177,28 @@ namespace Game.Tests
             Assert.Equal(u.gameData.missionData.id, u.forceData.missions.Last().index);
         }
 
+        [Fact]
+        public void ItemsFoundForTheFirstTimeAtTheMissionsClearAreKeptAtTheCountShown()
+        {
+            var u = Strong(OnTheMap());
+            Attack(u);
+            Play(Start);
+            var before = u.itemDatas.ToDictionary(i => i.name, i => i.max);
+
+            RootManager.GoToRootNode(10, "");
+            Program.Settle(600);
+
+            // Each item shown: its name, then its count ("xN", or nothing for one). An item not found before
+            // (-1) has the count shown, one found before gains it.
+            var shown = Program.ShownTexts().Where(t => t.StartsWith("MissionClear/_getItem/")).Select(t => t.Substring(t.IndexOf(": ") + 2)).ToList();
+            Assert.Contains(shown.Where((t, i) => i % 2 == 0), name => before[name] == -1);
+            for (int i = 0; i < shown.Count; i += 2)
+            {
+                int count = shown[i + 1] == "" ? 1 : int.Parse(shown[i + 1].Substring(1));
+                Assert.Equal(before[shown[i]] == -1 ? count : before[shown[i]] + count, u.itemDatas.Find(item => item.name == shown[i]).max);
+            }
+        }
+
         [Theory]
         [InlineData("Escape", 3)]
         [InlineData("WinSkip", -3)]

@@ -80,6 +80,23 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheSelectorPicksTheEnemyDivisionWhoseButtonWasClicked()
+        {
+            var u = AtMissionSelect();
+            u.Flags[SecondMissionFlag] = 1;
+            RootManager.GoToRootNode(3, null);
+            Program.Settle(600);
+            StartMission(1);
+            // The village holds enemy division 2 alone.
+            Program.Run("call MapControl OnFocus 1");
+            Program.Run("call MapControl OnSetSelect 1");
+
+            Program.Run("call MapSelectorControl OnSelectDivisionEnemy 2");
+
+            Assert.Equal(u.Divisions.GetEnemy(2).listIndex, UnityEngine.Object.FindObjectOfType<MapSelectorControl>().selectEnemy);
+        }
+
+        [Fact]
         public void AnAttackFromTheSelectorGoesToTheBattleWithItsSettings()
         {
             var u = AtMissionSelect();

@@ -85,6 +85,18 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ASaveMadeWithAShorterItemTableLoadsWithTheWholeTable()
+        {
+            var game = TestHost.NewGame();
+            int count = game.userData.itemDatas.Count;
+            game.userData.itemDatas.RemoveAt(count - 1);
+            var path = Path.Combine(NewScratch(), "userdata.dat");
+            BinaryLoad.SaveToBinaryFileZip(game.userData, path);
+
+            Assert.Equal(count, BinaryLoad.LoadFromBinaryFileZip<userDataSet>(path).itemDatas.Count);
+        }
+
+        [Fact]
         public void ASlotShowsTheTurnAsTheMapCountsItAndTheConfirmedDialogCloses()
         {
             var game = AtTitle();

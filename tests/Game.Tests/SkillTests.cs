@@ -62,6 +62,21 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void ADeadUnitsSkillsLeaveItsComradesInADivisionWhoseSlotsAreNotItsUnitIndexes()
+        {
+            // The second division holds units 6 to 11: a skill that its first unit placed on a comrade.
+            var division = TestHost.NewGame().userData.Divisions.player[1];
+            var placed = division.unit[1].skills.skills.skill[0];
+            placed.index = division.divs[0];
+            placed.divFrom = division;
+            division.barrier = 0;
+
+            division.SubHP(0, division.unit[0].hp.now + 1);
+
+            Assert.DoesNotContain(placed, division.unit[1].skills.skills.skill);
+        }
+
+        [Fact]
         public void DivisionCommandRaisesTheAlliesStatsButNotItsHolders()
         {
             // M030 "味方の４種ステータスを性能値の数値％で強化する。（所持者は無効）": the leaders' skill of

@@ -101,6 +101,18 @@ namespace Game.Tests
             Assert.Equal("next", decoded.cuts.Last().jumpOtption);
         }
 
+        [Fact]
+        public void AScriptLineHoldingTheWordLINEIsDecodedAsText()
+        {
+            var script = Path.Combine(TestHost.NewScratch(), "line.xml");
+            File.WriteAllLines(script, new[] { "<Scenario event=\"\">", "<Cut type=\"new\">", "\t<Name>Adjutant</Name>",
+                "\t<Text>HOLD THE LINE!</Text>", "</Cut>", "</Scenario>" });
+
+            var decoded = new AvgXmlDecoder().getDecodeExec(script);
+
+            Assert.Contains(decoded.cuts, c => c.window?.text == "HOLD THE LINE!");
+        }
+
         static string[] Describe(avgViewControlRoot r)
         {
             return r.cuts.Select(c => string.Join("|", c.controlCut, c.labelname, c.jumplabel, c.jumpOtption, c.window?.name, c.window?.text,
