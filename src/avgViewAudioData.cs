@@ -27,7 +27,7 @@ public class avgViewAudioData
         }
 
 
-        public bool isEmpty()
+        public bool HasFile()
         {
             return !string.IsNullOrEmpty( file );
         }

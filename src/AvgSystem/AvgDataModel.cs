@@ -221,7 +221,7 @@ namespace AvgSystem
 					// voice sets m_autoModeIsVoice.
 					if (stage.audio.voice.CheckStop()) {
 						SoundManager5.Instance.StopVoice();
-					} else if (stage.audio.voice.isEmpty()) {
+					} else if (stage.audio.voice.HasFile()) {
 						if (GetVolPlayVoice(stage.audio.voice.file)) {
 							if (stage.audio.voice.next) {
 								if (options.backVoiceEnable)
@@ -428,7 +428,7 @@ namespace AvgSystem
 			AvgDataControl.stageStatus = AvgDataControl.StageStatus.execMovePlay;
 
 			for (int i = 0; i < stage.audio.sound.Count; i++) {
-				if (stage.audio.sound[i].isEmpty()) {
+				if (stage.audio.sound[i].HasFile()) {
 					if (stage.audio.sound[i].CheckStop()) {
 						SoundManager5.Instance.StopSound();
 					} else {
@@ -445,7 +445,7 @@ namespace AvgSystem
 				}
 			}
 
-			if (stage.audio.atoms.isEmpty()) {
+			if (stage.audio.atoms.HasFile()) {
 				if (stage.audio.atoms.CheckStop()) {
 					SoundManager5.Instance.StopAtoms();
 				} else {
