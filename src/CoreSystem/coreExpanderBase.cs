@@ -246,10 +246,8 @@ namespace CoreSystem
         /// <summary>
         /// ボタンが無効または反応不可能な場合にtrue
         /// </summary>
-        private bool IsActiveButton
+        private bool IsButtonInactive
         {
-            // The name is inverted: this returns true when the button is inactive or cannot be
-            // interacted with. The callers therefore check !IsActiveButton.
             get { return !m_ButtonTarget.IsActive() || !m_ButtonTarget.IsInteractable(); }
         }
 
@@ -531,7 +529,7 @@ namespace CoreSystem
             {
 
                 //ボタンがアクティブの場合、かつクリックを有効化している場合
-                if (!IsActiveButton && m_enableClick && !eventData.dragging && enabledEvent)
+                if (!IsButtonInactive && m_enableClick && !eventData.dragging && enabledEvent)
                 {
                     // The lock is released through CoreModalControl before the click listeners
                     // run.
@@ -592,7 +590,7 @@ namespace CoreSystem
             }
 
             // エンターが使われたならサウンド再生
-            if (!IsActiveButton && m_enableEnter && enabledEvent)
+            if (!IsButtonInactive && m_enableEnter && enabledEvent)
             {
 
                 //サウンドが設定されていれば
@@ -619,7 +617,7 @@ namespace CoreSystem
         /// <param name="eventData">Event data.</param>
         public void OnPointerExit(PointerEventData eventData) {
             // エグジットが使われたならサウンド再生
-            if (!IsActiveButton && m_enableExit && enabledEvent)
+            if (!IsButtonInactive && m_enableExit && enabledEvent)
             {
 
                 //サウンドが設定されていれば
