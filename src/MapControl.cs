@@ -263,8 +263,8 @@ public class MapControl : ControlBaseT<MapView>
         //操作禁止
         OnlockInput();
 
-        // Zooms in on the point when GetCameraY is false, otherwise zooms out.
-        string p = !m_ViewBase.GetCameraY() ?   string.Format( "zoomin {0} {1}", xyz.x , xyz.y ) : "zoomout" ;
+        // Zooms in on the point when IsCameraZoomedIn is false, otherwise zooms out.
+        string p = !m_ViewBase.IsCameraZoomedIn() ?   string.Format( "zoomin {0} {1}", xyz.x , xyz.y ) : "zoomout" ;
         m_ViewBase.ResetCue();
         m_ViewBase.AddCue(p);
         m_ViewBase.AddCue("wait");

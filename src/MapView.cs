@@ -334,7 +334,7 @@ public class MapView : ViewBase
     /// <summary>
     /// True when the camera is below 110.
     /// </summary>
-    public bool GetCameraY()
+    public bool IsCameraZoomedIn()
     {
         return Camera.main.transform.position.y < 110;
     }
