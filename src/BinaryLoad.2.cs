@@ -716,18 +716,18 @@ public class BinaryLoad
         return JsonMapper.ToObject<List<T>>(json);
     }
 
-    public static void SaveToMagPack(object obj, string path)
+    public static void SaveToMsgPack(object obj, string path)
     {
         var bytes = new ObjectPacker().Pack(obj);
         File.WriteAllBytes(path, bytes);
-        DebugLog("SaveToMagPack(" + path + ")+ " + obj);
+        DebugLog("SaveToMsgPack(" + path + ")+ " + obj);
     }
 
-    public static T LoadToMagPack<T>(string path) where T : class
+    public static T LoadFromMsgPack<T>(string path) where T : class
     {
         var bytes = File.ReadAllBytes(path);
         var obj = new ObjectPacker().Unpack<T>(bytes);
-        DebugLog("LoadtToMagPack(" + path + ")+ " + obj);
+        DebugLog("LoadFromMsgPack(" + path + ")+ " + obj);
         return obj;
     }
 
