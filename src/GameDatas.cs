@@ -175,7 +175,6 @@ public class GameDatas
 		}
 
 		//ユーザデータセット
-		GameDatasData thg = tflg;
 		// flg is always set in the constructor, so this branch always runs. It reads from a
 		// GameDatasData that holds nothing loaded yet, so the user data comes from whatever
 		// GetData gives for an empty store.
@@ -629,16 +628,15 @@ public class GameDatas
 	//全画面サイズコントロールチェック
 	public static void FullScreenCheck(){
 		int tt = 0;
-		GameDatas thus = instance;
-		if (thus != null) {
-			tt = thus.optoinData.defaultOption.windowSize;
-			int targetRate = thus.optoinData.defaultOption.targetFrameRate;
+		if (instance != null) {
+			tt = instance.optoinData.defaultOption.windowSize;
+			int targetRate = instance.optoinData.defaultOption.targetFrameRate;
 			// targetFrameRate is an index into SetFps, not a rate: 0 gives 30, 1 gives 60, 2 gives
 			// -1, which Unity treats as the platform default. Any index outside 0 to 2 throws.
 			if (Application.targetFrameRate !=  SetFps[targetRate] ) {
 				Application.targetFrameRate = SetFps [targetRate];
 			}
-			int cmode = thus.optoinData.defaultOption.controlerMode;
+			int cmode = instance.optoinData.defaultOption.controlerMode;
 			if (CoreModalControl.Instance != null) {
 				var systemControler = CoreModalControl.Instance.EventSystemTarget;
 				if( systemControler!=null){

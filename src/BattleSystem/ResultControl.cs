@@ -369,9 +369,8 @@ namespace BattleSystem
                             {
                                 str = TextResource.Get("scene_battle", "メダリオン", false);
                             }
-                            String str2 = str;
-                            str2 = (str2 == String.Empty ? String.Empty : (str2 + " of "));
-                            this.getItems[i].transform.Find("Name").GetComponent<Text>().text = str2 + itemName;
+                            str = (str == String.Empty ? String.Empty : (str + " of "));
+                            this.getItems[i].transform.Find("Name").GetComponent<Text>().text = str + itemName;
                             break;
                         case "cn":
                         case "jp":
@@ -380,17 +379,15 @@ namespace BattleSystem
                             {
                                 str3 = TextResource.Get("scene_battle", "メダリオン", false);
                             }
-                            String str4 = str3;
-                            str4 = (str4 == String.Empty ? String.Empty : ("の" + str4));
-                            this.getItems[i].transform.Find("Name").GetComponent<Text>().text = itemName + str4;
+                            str3 = (str3 == String.Empty ? String.Empty : ("の" + str3));
+                            this.getItems[i].transform.Find("Name").GetComponent<Text>().text = itemName + str3;
                             break;
                     }
                     // A quantity of one shows no count. Two shows "x2".
                     this.getItems[i].transform.Find("valueText").GetComponent<Text>().text = (item.Value == 1) ? String.Empty : ("x" + item.Value);
                     this.getItems[i].SetActive(true);
                     yield return new WaitForSeconds(time);
-                    Int32 num = i;
-                    i = num + 1;
+                    i++;
                 }
             }
             yield break;
