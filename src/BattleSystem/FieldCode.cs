@@ -64,11 +64,10 @@ namespace BattleSystem
 			list.Add("飛");
 			list.Add("超");
 			list.Add("全");
-			List<string> list2 = list;
 			string str = " [sp]         特攻効果：";
-			for (int i = 0; i < list2.Count; i++)
+			for (int i = 0; i < list.Count; i++)
 			{
-				str += $"<{list2[i]}:{sp[i]}>";
+				str += $"<{list[i]}:{sp[i]}>";
 			}
 		}
 

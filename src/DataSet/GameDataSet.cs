@@ -230,9 +230,8 @@ namespace DataSet {
 				// Not serialized; a null list is replaced by an empty one and stored, so the
 				// returned list is always the live one.
 				List<BattleSettingData> list = _battleSettingData ?? new List<BattleSettingData>();
-				List<BattleSettingData> result = list;
 				_battleSettingData = list;
-				return result;
+				return list;
 			}
 			set {
 				_battleSettingData = value;

@@ -928,14 +928,13 @@ namespace SkillConfig
         /// </summary>
         public void GetCountPassive(List<string> checkStringList,ref List<int> countList)
         {
-            List<int> retlst = countList;
             foreach (SkillBase sb in skill)
             {
                 int idx;
                 if ((idx = checkStringList.FindIndex(a => { return a == sb.id; })) > -1)
                 {
-                    retlst[idx] += sb.power;
-                    retlst[idx] |= HDDataSetDef.COUNTPASSIVE;
+                    countList[idx] += sb.power;
+                    countList[idx] |= HDDataSetDef.COUNTPASSIVE;
                 }
             }
         }
