@@ -2952,9 +2952,9 @@ public class AvgEventUser : coreEventClassBase {
                 case "23"://scriptEventsの配列数を200以上にする
 					var gsize = GameDatas.Instance.userData.gameData.scriptEvents.Count;
 					// The list is padded with false entries until it holds at least 200.
-					if(gsize < 200)
+					if(gsize < HDDataSetDef.GAMEDATA_SCRIPTEVENTS)
 					{
-						GameDatas.Instance.userData.gameData.scriptEvents.AddRange(HDDataSetDef.SetInitialize<bool>(200 - gsize, false));
+						GameDatas.Instance.userData.gameData.scriptEvents.AddRange(HDDataSetDef.SetInitialize<bool>(HDDataSetDef.GAMEDATA_SCRIPTEVENTS - gsize, false));
 					}
 				break;
 				}

@@ -30,7 +30,7 @@ public class DebugGameDataHander : MonoBehaviour
 	/// </summary>
 	public void OnGetResource()
 	{
-		for(int i=0;i<6;i++)
+		for(int i=0;i<HDDataSetDef.ForceData_RESOURCE;i++)
 		{
 			_resource[i].text = GameDatas.Instance.userData.forceData.resource[i].now.ToString();
 		}
@@ -39,7 +39,7 @@ public class DebugGameDataHander : MonoBehaviour
 	}
 	public void OnSetResource()
 	{
-		for(int i=0;i<6;i++)
+		for(int i=0;i<HDDataSetDef.ForceData_RESOURCE;i++)
 		{
 			GameDatas.Instance.userData.forceData.resource[i].now = int.Parse(_resource[i].text);
 		}
@@ -49,14 +49,14 @@ public class DebugGameDataHander : MonoBehaviour
 	public void OnGetMedal()
 	{
 		// Medal slots 0-40 map one to one onto _medals, which needs 41 fields.
-		for(int i=0;i<41;i++)
+		for(int i=0;i<HDDataSetDef.ForceData_MEDALS;i++)
 		{
 			_medals[i].text = GameDatas.Instance.userData.forceData.medals[i].ToString();
 		}
 	}
 	public void OnSetMedal()
 	{
-		for(int i=0;i<41;i++)
+		for(int i=0;i<HDDataSetDef.ForceData_MEDALS;i++)
 		{
 			GameDatas.Instance.userData.forceData.medals[i] = int.Parse(_medals[i].text);
 		}
@@ -66,7 +66,7 @@ public class DebugGameDataHander : MonoBehaviour
 		// _div[0] picks the player division, and _div[1] is the standby value given to each of its
 		// six non-null units. Non-numeric text throws.
 		int a = int.Parse(_div[0].text);
-		for(int i=0;i<6;i++)
+		for(int i=0;i<HDDataSetDef.DIVISIONDATA_DIVS;i++)
 		{
 			UnitData data = GameDatas.Instance.userData.Divisions.player[a].unit[i];
 			if(data != null)

@@ -36,7 +36,7 @@ namespace DataSet
         public string MakeIngotID(int rareCnt)
         {
             // The ingot rank is capped at 14, so any higher request produces "E11-14".
-            if (rareCnt > 14) rareCnt = 14;
+            if (rareCnt > HDDataSetDef.ITEMRARECOUNT) rareCnt = HDDataSetDef.ITEMRARECOUNT;
 
             return string.Format(baseStr, 11, rareCnt);
         }
