@@ -20,7 +20,7 @@ public abstract class ComponentsBase : MonoBehaviour
 	private CanvasGroup m_canvasGroup;
 	private RectTransform m_rectTransform;
 	private Image m_canvasImage;
-	private GraphicRaycaster m_raphicRaycaster;
+	private GraphicRaycaster m_graphicRaycaster;
 	private SpriteRenderer m_spriteRenderer;
 	private Text m_uiText;
 
@@ -50,8 +50,8 @@ public abstract class ComponentsBase : MonoBehaviour
 	public SoundManager5 soundManager { get { return SoundManager5.Instance; } }
 	public GraphicRaycaster graphicRaycaster { 
 		get { 
-			m_raphicRaycaster = m_raphicRaycaster ?? GetComponent<GraphicRaycaster>();
-			return m_raphicRaycaster;
+			m_graphicRaycaster = m_graphicRaycaster ?? GetComponent<GraphicRaycaster>();
+			return m_graphicRaycaster;
 		}}
 	public SpriteRenderer spriteRenderer { 
 		get { 

@@ -298,7 +298,7 @@ public class DialogControl : ControlBase {
     /// Picks the button that gets focus. YesNo and Quit follow the FocusYesByDefault setting, and
     /// Info has no button, so obj stays null.
     /// </summary>
-    private void setFoucs () {
+    private void setFocus () {
         GameObject obj = null;
         switch(execQueue.mode) {
             case Mode.YesNo:
@@ -472,7 +472,7 @@ public class DialogControl : ControlBase {
         if( execQueue.mode == Mode.Info) {
             StartCoroutine(infoCallback());
         }
-        setFoucs();
+        setFocus();
         EndModelEvent();
     }
 
@@ -483,7 +483,7 @@ public class DialogControl : ControlBase {
         GetComponent<CanvasGroup>().alpha = 1;
 
         yield return 0;
-        setFoucs();
+        setFocus();
         EndModelEvent();
         if( execQueue.mode == Mode.Info) {
             StartCoroutine(infoCallback());
@@ -507,7 +507,7 @@ public class DialogControl : ControlBase {
         if( execQueue.mode == Mode.Info) {
             StartCoroutine(infoCallback());
         }
-        setFoucs();
+        setFocus();
         EndModelEvent();
     }
     

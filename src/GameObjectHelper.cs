@@ -32,11 +32,11 @@ public class GameObjectHelper : MonoBehaviour {
         }
     }
 
-    private GraphicRaycaster m_raphicRaycaster = null;
+    private GraphicRaycaster m_graphicRaycaster = null;
     public GraphicRaycaster graphicRaycaster {
         get {
-            m_raphicRaycaster = m_raphicRaycaster ?? this.GetComponent<GraphicRaycaster>();
-            return m_raphicRaycaster;
+            m_graphicRaycaster = m_graphicRaycaster ?? this.GetComponent<GraphicRaycaster>();
+            return m_graphicRaycaster;
         }
     }
 

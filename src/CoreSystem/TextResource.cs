@@ -9,10 +9,10 @@ namespace CoreSystem
     /// </summary>
     public class TextResource
     {
-        public class TxetData : Dictionary<string, string>
+        public class TextData : Dictionary<string, string>
         {
         }
-        public class TokenData : Dictionary<string, TxetData>
+        public class TokenData : Dictionary<string, TextData>
         {
         }
 
@@ -159,7 +159,7 @@ namespace CoreSystem
                 }
                 else
                 {
-                    TxetData sd = new TxetData();
+                    TextData sd = new TextData();
                     for (int i = 0; i < ss.Count; i++)
                     {
                         // Throws if a row has fewer cells than the header, or if the header
@@ -206,7 +206,7 @@ namespace CoreSystem
                 }
                 else
                 {
-                    TxetData sd = new TxetData();
+                    TextData sd = new TextData();
                     for (int i = 0; i < ss.Count; i++)
                     {
                         sd.Add(ss[i], val[i+1]);
@@ -251,7 +251,7 @@ namespace CoreSystem
                 }
                 else
                 {
-                    TxetData sd = new TxetData();
+                    TextData sd = new TextData();
                     for (int i = 0; i < ss.Count; i++)
                     {
                         sd.Add(ss[i], val[i+1]);
