@@ -20,7 +20,6 @@ public class ViewController : ViewBase {
 	public Font recovery;
 
 	public GameObject fontPrefab;
-	GameObject damages;
 
 	public GameObject panelsPrefab;
 	GameObject panels;
