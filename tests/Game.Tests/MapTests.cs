@@ -28,6 +28,17 @@ namespace Game.Tests
             Program.Run("call MissionControl OnMissionDone");
         }
 
+        /// <summary>Back at the mission select with the second mission's flag set, as a story sets it, and that mission started.</summary>
+        static userDataSet OnTheSecondMission()
+        {
+            var u = AtMissionSelect();
+            u.Flags[SecondMissionFlag] = 1;
+            RootManager.GoToRootNode(3, null);
+            Program.Settle(600);
+            StartMission(1);
+            return u;
+        }
+
         static string[] Shown(string path)
         {
             return Program.ShownTexts().Where(t => t.StartsWith(path)).Select(t => t.Substring(t.IndexOf(": ") + 2)).ToArray();
@@ -59,11 +70,7 @@ namespace Game.Tests
         [Fact]
         public void StartingAMissionSetsUpItsEnemyMapAndOpensTheMapOnTheHeadquarters()
         {
-            var u = AtMissionSelect();
-            u.Flags[SecondMissionFlag] = 1;
-            RootManager.GoToRootNode(3, null);
-            Program.Settle(600);
-            StartMission(1);
+            var u = OnTheSecondMission();
 
             Assert.Equal("MapScene", Scene);
             Assert.Equal("m02", u.gameData.mission);
@@ -82,11 +89,7 @@ namespace Game.Tests
         [Fact]
         public void TheSelectorPicksTheEnemyDivisionWhoseButtonWasClicked()
         {
-            var u = AtMissionSelect();
-            u.Flags[SecondMissionFlag] = 1;
-            RootManager.GoToRootNode(3, null);
-            Program.Settle(600);
-            StartMission(1);
+            var u = OnTheSecondMission();
             // The village holds enemy division 2 alone.
             Program.Run("call MapControl OnFocus 1");
             Program.Run("call MapControl OnSetSelect 1");
