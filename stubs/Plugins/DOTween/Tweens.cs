@@ -33,7 +33,7 @@ namespace DG.Tweening
 
 	public enum LoopType { Restart, Yoyo }
 
-	/// <summary>Fast: each axis turns the short way (at most 180 degrees) to the end angle.</summary>
+	/// <summary>Fast: each axis turns the short way (at most 180 degrees) to the end angle; FastBeyond360: the whole way, past 360.</summary>
 	public enum RotateMode { Fast, FastBeyond360 }
 
 	public enum PathType { Linear, CatmullRom }
