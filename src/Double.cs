@@ -30,15 +30,14 @@ public class Double : System.IComparable {
 	public static Double operator *(Double a, Double b) { return new Double(a.val * b.val); }
 	public static Double operator /(Double a, Double b) { return new Double(a.val / b.val); }
 	/// <summary>
-	/// Null on either side gives false here, yet != below reads .val directly, so a null operand
-	/// there throws instead of returning true.
+	/// Two nulls are equal; a null against a value is not.
 	/// </summary>
 	public static bool operator ==(Double a, Double b) {
-		if ((object)a == null || (object)b == null) return false;
 		if ((object)a == (object)b) return true;
+		if ((object)a == null || (object)b == null) return false;
 		return a.val == b.val;
 	}
-	public static bool operator !=(Double a, Double b) { return !(a.val == b.val); }
+	public static bool operator !=(Double a, Double b) { return !(a == b); }
 	public static bool operator >(Double a, Double b) { return a.val > b.val; }
 	public static bool operator <(Double a, Double b) { return a.val < b.val; }
 	public static bool operator >=(Double a, Double b) { return a.val >= b.val; }
@@ -120,14 +119,14 @@ public class Double : System.IComparable {
 	}
 
 	/// <summary>
-	/// Mutates the operand in place and returns a fresh copy, so every reference to the original
-	/// object sees the increment.
+	/// Returns a new object and leaves the operand as it is, so other references to it keep their
+	/// value and x++ yields the old one.
 	/// </summary>
 	public static Double operator ++(Double dat) {
-		return new Double(dat.val = dat.val + 1d);
+		return new Double(dat.val + 1d);
 	}
 	public static Double operator --(Double dat) {
-		return new Double(dat.val = dat.val - 1d);
+		return new Double(dat.val - 1d);
 	}
 
 	public override string ToString() {

@@ -47,16 +47,16 @@ public class Float : IComparable {
     public static Float operator /(Float a ,Float b){ return new Float(a.val / b.val); }
     public static bool operator ==(Float a, Float b)
     {
-        // A null on either side gives false, so two nulls are not equal.
-        if ((object)a == null || (object)b == null) return false;
+        // Two nulls are equal; a null against a value is not.
         if ((object)a == (object)b) return true;
+        if ((object)a == null || (object)b == null) return false;
         return a.val == b.val;
     }
     /// <summary>
-    /// These operators read a.val and b.val directly, so a null operand throws
+    /// The ordering operators read a.val and b.val directly, so a null operand throws
     /// NullReferenceException.
     /// </summary>
-    public static bool operator !=(Float a ,Float b){ return a.val != b.val; }
+    public static bool operator !=(Float a ,Float b){ return !(a == b); }
     public static bool operator >(Float a ,Float b){ return a.val > b.val; }
     public static bool operator <(Float a ,Float b){ return a.val < b.val; }
     public static bool operator >=(Float a ,Float b){ return a.val >= b.val; }
@@ -188,13 +188,12 @@ public class Float : IComparable {
     // ---------------------------------------------------
     public static Float operator ++(Float dat)
     {
-        // The operand object itself is changed. Every reference to it sees the new value, and even
-        // x++ yields the incremented value.
-        return new Float(dat.val = dat.val + 1);
+        // A new object: other references to the operand keep their value, and x++ yields the old one.
+        return new Float(dat.val + 1);
     }
     public static Float operator --(Float dat)
     {
-        return new Float(dat.val = dat.val - 1);
+        return new Float(dat.val - 1);
     }
     public override string ToString()
     {

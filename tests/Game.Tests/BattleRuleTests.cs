@@ -39,6 +39,27 @@ namespace Game.Tests
         }
 
         [Fact]
+        public void TheBattlesNumberTypesTellANullApartAndIncrementWithoutChangingAnotherReference()
+        {
+            // The damage figures above are Double; a division's HP totals are Float.
+            Double noDamage = null;
+            Float noHp = null;
+            Assert.True(noDamage == null);
+            Assert.False(noDamage != null);
+            Assert.True(noHp == null);
+            Assert.False(noHp != null);
+            Assert.True(new Double(1d) != null);
+            Assert.True(new Float(1f) != noHp);
+
+            Double damage = new Double(3d), kept = damage;
+            Float hp = new Float(3f), held = hp;
+            Double before = damage++;
+            hp++;
+            Assert.Equal((4d, 3d, 3d), ((double)damage, (double)kept, (double)before));
+            Assert.Equal((4f, 3f), ((float)hp, (float)held));
+        }
+
+        [Fact]
         public void EachJobHitsTheOneJobItBeatsHalfAgainHarder()
         {
             // Player units 0..5 hold jobs 0..5 in the unit table; job j beats job (j + 5) % 6.
