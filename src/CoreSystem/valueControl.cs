@@ -249,13 +249,13 @@ namespace CoreSystem
 
         public void SetMin()
         {
-            m_value1 = m_max1;
+            m_value1 = m_min1;
             drawValue();
         }
 
         public void SetMax()
         {
-            m_value1 = m_min1;
+            m_value1 = m_max1;
             drawValue();
         }
 
