@@ -223,8 +223,7 @@ namespace Player
         /// </summary>
         static void MainMap(string name)
         {
-            // MainMapBase itself: MainMap01's own empty Start would hide the base's set-up.
-            var root = Engine.CreateObject(name, typeof(MainMapBase));
+            var root = Engine.CreateObject(name, typeof(MainMap01));
             var map = root.GetComponent<MainMapBase>();
             map.MapName = name;
             var positions = root.transform.Find("Positions");

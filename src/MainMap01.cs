@@ -9,7 +9,7 @@ public class MainMap01 : MainMapBase {
 
 	// Use this for initialization
 	void Start () {
-		
+		base.Start();
 	}
 	
 	// Update is called once per frame

@@ -87,7 +87,7 @@ public class MainMapBase : ComponentsBase
     }
 
 	// Use this for initialization
-	void Start ()
+	protected void Start ()
 	{
         // Every pointer must carry a MapBaseHandler, and each receives the same field map data.
         var FMS = GameDatas.Instance.userData.fieldMap;
