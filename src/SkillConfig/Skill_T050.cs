@@ -51,8 +51,7 @@ namespace SkillConfig
 					int ps = power + (int)(double)divFrom.battle.trick.assist [trickDiv].WIS_T;
 					for (int i = 0; i < divFrom.divs.Length; i++) {
 						if (divFrom.CheckAlive (i)) {
-							// The ability is added by name with no strength argument.
-							divFrom.unit [i].skills.AddSkillsName ("遠隔攻撃");
+							divFrom.unit [i].skills.AddSkillsName ("遠隔攻撃", ps);
 						}
 					}
 				}

@@ -98,5 +98,29 @@ namespace Game.Tests
             Assert.All(division.unit.Where(u => u != holder), u => Assert.Equal(command.power, u.battle.CalcM1));
             Assert.All(foe.unit, u => Assert.Equal(0, u.battle.CalcM1));
         }
+
+        [Fact]
+        public void TheRangedAttackSupportGivesItsPowerAndTheSupportersWisdomAsTheFlankAttackSupportDoes()
+        {
+            // T050 "前線師団に遠隔攻撃の能力支援を行う", as T049 does for the flank attack: the supporting division
+            // (trickDiv) lends its wisdom to the ability's strength.
+            var game = TestHost.NewGame();
+            var division = game.userData.Divisions.player[0];
+            var supporter = game.userData.Divisions.player[1];
+            new GameObject("CanvasUi").AddComponent<BattleCalc>();
+            division.battle.trick = new DataSet.TrickDivisionControl();
+            division.battle.trick.assist.Add(supporter);
+            var support = game.userData.skillList.getClassFindId("T050");
+            support.setBase(division, null, division.unit[division.leader], new object[] { division.unit[division.leader] });
+            support.power = 5;
+            support.trickDiv = 0;
+
+            support.execCalac();
+
+            int strength = 5 + (int)(double)supporter.WIS_T;
+            Assert.True(strength > 5);
+            Assert.All(Enumerable.Range(0, 6).Where(division.CheckAlive),
+                i => Assert.Equal(strength, division.unit[i].skills.skills.skill.Last(s => s.name == "遠隔攻撃").power));
+        }
     }
 }
