@@ -6,13 +6,9 @@ namespace UIMod.Game {
 	/// Shortcuts to the player's resource amounts, which are indexed by position.
 	/// </summary>
 	public static class Currencies {
-		/// <summary>
-		/// Every named currency points to index 3, so all four properties read and write the same
-		/// entry.
-		/// </summary>
-		static readonly int FoodIndex = 3;
-		static readonly int ManaIndex = 3;
-		static readonly int FuelIndex = 3;
+		static readonly int FoodIndex = 0;
+		static readonly int ManaIndex = 1;
+		static readonly int FuelIndex = 2;
 		static readonly int GoldIndex = 3;
 
 		/// <summary>
