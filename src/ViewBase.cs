@@ -273,13 +273,12 @@ public abstract class ViewBase : ComponentsBase {
     {
         m_isCueExec = false;
 
+		ResetCue ();
+
         if (callback != null) {
-            // Runs before ResetCue, so a callback that queues and starts new cues has them cleared
-            // straight away.
+            // Runs after ResetCue, so a callback may queue and start the next cues.
             callback();
         }
-
-		ResetCue ();
 
 		m_isState = ViewStatus.StandBy;
 	}

@@ -241,11 +241,11 @@ public abstract class ViewBaseC : ComponentsBase {
 	{
 		m_isCueExec = false;
 
+		ResetCue ();
+
 		if (callback != null) {
 			callback();
 		}
-
-		ResetCue ();
 
 		m_isState = ViewStatus.StandBy;
 	}

@@ -30,6 +30,21 @@ namespace Game.Tests
             Assert.DoesNotContain("[Exception]", output);
         }
 
+        [Fact]
+        public void AScreensCueSequenceCanStartTheNextOneFromItsEndCallback()
+        {
+            AtTitle();
+            var view = Object.FindObjectOfType<TitleView>();
+            bool chained = false;
+            view.ResetCue();
+            view.AddCue("wait");
+            view.ExecCue(() => { view.AddCue("wait"); view.ExecCue(() => chained = true); });
+
+            for (int i = 0; i < 10 && !chained; i++) Engine.Step();
+
+            Assert.True(chained);
+        }
+
         [Theory]
         [InlineData("OnLoadShow", "TitleScene", "SaveLoad")]
         [InlineData("onSceneRecollection", "ExtraCgScene", "ExtraCgCanvas")]
