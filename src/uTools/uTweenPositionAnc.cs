@@ -39,9 +39,9 @@ namespace uTools
         /// Start the tweening operation.
         /// </summary>
 
-        static public uTweenPosition Begin(GameObject go, Vector3 from, Vector3 to, float duration = 1f, float delay = 0f)
+        static public uTweenPositionAnc Begin(GameObject go, Vector3 from, Vector3 to, float duration = 1f, float delay = 0f)
         {
-            uTweenPosition comp = uTweener.Begin<uTweenPosition>(go, duration);
+            uTweenPositionAnc comp = uTweener.Begin<uTweenPositionAnc>(go, duration);
             comp.from = from;
             comp.to = to;
             comp.duration = duration;
