@@ -453,15 +453,12 @@ namespace DataSet {
 			_message = new List<string>(dat._message);
 			_weakening = dat.weakening;
 			_fix = dat.fix;
-			// The array is shared, so SetMapViewPosision on either object changes both.
-			_mapViewPosision = dat._mapViewPosision;
+			_mapViewPosision = (float[])dat._mapViewPosision.Clone();
 			_unitmasks = new List<bool>(dat._unitmasks);
 			_logEnabled = dat.logEnabled;
 			_debugBattle = dat.debugBattle;
 		}
 		public object Clone() {
-			// Lists not rebuilt below (scriptEvents, finalViewList, finalItemList,
-			// finalRewardList, unitmasks) stay shared with the original after cloning.
 			GameData clone = (GameData)base.MemberwiseClone();
 			clone._bonus = new List<bool>(_bonus);
 			clone._startTime = (WeekTime)_startTime.Clone();
@@ -472,6 +469,13 @@ namespace DataSet {
 			clone._bgm = new List<string>(_bgm);
 			clone._message = new List<string>(_message);
 			clone._mapViewPosision = (float[])_mapViewPosision.Clone();
+			clone._scriptEvents = new List<bool>(scriptEvents);
+			clone._finalViewList = new List<string>(finalViewList);
+			clone._finalItemList = new List<string>(finalItemList);
+			clone._finalRewardList = new List<int>(finalRewardList);
+			clone._unitmasks = new List<bool>(unitmasks);
+			clone._battleSettingData = battleSettingData.ConvertAll(b => (BattleSettingData)b.Clone());
+			clone._resultBattle = new List<int>(resultBattle);
 			return clone;
 		}
 		public void ClearFinalViewData() {
