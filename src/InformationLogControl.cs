@@ -71,11 +71,11 @@ public class InformationLogControl : ComponentsBase
         StopTimeOutMotion();
         for (int i = 0; i < Logs.Count; i++)
         {           
+            // A destroyed line never finishes its slide, so its count is taken off here.
+            if (Logs[i].GetComponent<InformationLogHandler>().isMoving) moveLogs--;
             Destroy(Logs[i]);
         }
         Logs.Clear();
-        // Destroyed lines never finish their slide, so the counter is zeroed by hand.
-        moveLogs = 0;
     }
 
     public void ClearCue()

@@ -19,6 +19,8 @@ public class InformationLogHandler : ComponentsBase
 
     public bool isTimeOut = false;
 
+    public bool isMoving = false;
+
     public bool isRight = false;
 
     public override void ResetControlComponents()
@@ -68,6 +70,7 @@ public class InformationLogHandler : ComponentsBase
     private IEnumerator ShowExec(int c)
     {
         InformationLogControl.moveLogs++;
+        isMoving = true;
 
         m_Text.text = Data.text;
         // Waits one frame so the Text size reflects the new string before its width is read.
@@ -93,6 +96,7 @@ public class InformationLogHandler : ComponentsBase
         yield return new WaitForSeconds(0.4f);
 
         InformationLogControl.moveLogs--;
+        isMoving = false;
 
         yield return new WaitForSeconds(TimeOut);
         isTimeOut = true;
