@@ -87,8 +87,6 @@ namespace DataSet
         /// <param name="data"></param>
         public FieldMapSaveSet(FieldMapSaveSet data)
         {
-            // Set copies only selectID, selectBgm, name and geographData. mapBase and the three id
-            // lists are left null until InitRead or a load fills them.
             this.Set(data);
         }
 
@@ -146,6 +144,10 @@ namespace DataSet
             this.name = data.name;
 
             this.geographData = data.geographData;
+            this.mapBase = data.mapBase?.ConvertAll(m => (MapBaseDataSet)m.Clone());
+            this._overrideMap = new List<int>(data._overrideMap);
+            this._attackMap = new List<int>(data._attackMap);
+            this._playerConnectsMap = new List<int>(data._playerConnectsMap);
         }
 
         /// <summary>
