@@ -1272,8 +1272,7 @@ namespace AvgSystem
                 d.transform.position.y  = p[1];
                 d.transform.position.z  = p[2];
                 // Every sprite depth is shifted by m_zero. For example, a script z of 10 is stored
-                // as 999.092. The encoders write the stored value back out, so a round trip keeps
-                // the offset.
+                // as 999.092.
                 d.transform.position.z  = p[2] + m_zero;
             }else{
                 // With no position given, only z is reset, to a fixed far value. x and y keep
