@@ -52,11 +52,11 @@ public class Float : IComparable {
         if ((object)a == null || (object)b == null) return false;
         return a.val == b.val;
     }
+    public static bool operator !=(Float a ,Float b){ return !(a == b); }
     /// <summary>
     /// The ordering operators read a.val and b.val directly, so a null operand throws
     /// NullReferenceException.
     /// </summary>
-    public static bool operator !=(Float a ,Float b){ return !(a == b); }
     public static bool operator >(Float a ,Float b){ return a.val > b.val; }
     public static bool operator <(Float a ,Float b){ return a.val < b.val; }
     public static bool operator >=(Float a ,Float b){ return a.val >= b.val; }
